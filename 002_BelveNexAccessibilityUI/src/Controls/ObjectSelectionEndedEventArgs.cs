@@ -1,0 +1,8 @@
+using System;
+namespace BelveNex.Accessibility.UI.Controls
+{
+	public class ObjectSelectionEndedEventArgs : EventArgs
+	{
+		public INode Selected { get; set; }
+	}
+}

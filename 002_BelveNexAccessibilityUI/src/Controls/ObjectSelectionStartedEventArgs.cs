@@ -1,0 +1,7 @@
+using System;
+namespace BelveNex.Accessibility.UI.Controls
+{
+	public class ObjectSelectionStartedEventArgs : EventArgs
+	{
+	}
+}

@@ -1,0 +1,21 @@
+using System.Text;
+using BelveNex.Plugins.Azure.Actions;
+using BelveNex.Plugins.Azure.Client;
+using R = BelveNex.Resources.Plugins.Azure.R;
+
+namespace BelveNex.Plugins.Azure.Activities.Azure
+{
+    [ActivityMetadata(ResourceClass = typeof(R), LabelResource = "ActivityLabelAzureStorgeCreateQueue",
+    TitleResource = "ActivityTitleAzureStorgeCreateQueue", CategoryResource = "CategoryQueue", KeywordsResource = "ActivityKeywordsAzureStorgeCreateQueue")]
+    [ActivityAttribute(Id = "create_queue", BelongsTo = typeof(AzureStorageAction))]
+    public class CreateQueueActivity : ActivityInfo
+    {
+        public override string GetStepDescription(AmlParam p)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append(string.Format(R.ActivitySDAzureStorageCreateQueue, p.GetString("QUEUE")));
+            sb.Append(Utilities.GetSessionString(p, Action));
+            return sb.ToString();
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Data;
+using System.Resources;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using BelveNex.Plugins;
+using BelveNex.Plugins.Azure.Activities.Azure;
+using BelveNex.Plugins.UI;
+using BelveNex.Plugins.UI.WPF.Controls;
+using BelveNex.Resources.Plugins.Azure;
+
+namespace BelveNex.Plugins.Azure.UI.Activities.Azure
+{
+    /// <summary>
+    /// Dialog for upload entities activities.
+    /// </summary>
+    [ActivityPresentation( Presents = typeof(UploadEntitiesActivity))]
+    public partial class UploadEntitiesEditor
+    {
+        #region CONSTRUCTORS
+        /// <summary>
+        /// Default constructor.
+        /// </summary>
+        public UploadEntitiesEditor()
+        {
+            InitializeComponent();
+
+            ActivityChanged += UploadEntitiesEditor_ActivityChanged;
+            ActivityChanging += UploadEntitiesEditor_ActivityChanging;
+            ActivityValidating += UploadEntitiesEditor_ActivityValidating;
+        }
+        #endregion
+
+        #region EVENT HANDLERS
+
+        /// <summary>
+        /// Handles validation.
+        /// </summary>
+        /// <param name="sender">Object sending message.</param>
+        /// <param name="args">Event args.</param>
+        private void UploadEntitiesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        {
+            args.IsValid = false;
+
+            if (!Validate(txtTableName, !string.IsNullOrEmpty(txtTableName.Text), R.ErrorAzureMissingTableName))
+                return;
+            if (!Validate(txtFile, !string.IsNullOrEmpty(txtFile.Text), R.ErrorAzureMissingFile))
+                return;
+            if (!sessionCtrl.Validate())
+                return;
+
+            args.IsValid = true;
+        }
+
+        /// <summary>
+        /// Handles saving form fields to param args.
+        /// </summary>
+        /// <param name="sender">Object sending message.</param>
+        /// <param name="args">Event args.</param>
+        void UploadEntitiesEditor_ActivityChanging( object sender, ActivityChangingEventArgs args )
+        {
+            AmlParam p = args.Parameters;
+            p.Set( "TABLE", txtTableName.Text );
+            p.Set( "FILE", txtFile.Text );
+            if (chbUseColumnHeader.IsChecked == false)
+            {
+                p.Set( "USECOLUMNHEADER", "no" );
+            }
+
+            sessionCtrl.Save( p );
+        }
+
+        /// <summary>
+        /// Handles loading form fields to param args.
+        /// </summary>
+        /// <param name="sender">Object sending message.</param>
+        /// <param name="args">Event args.</param>
+        void UploadEntitiesEditor_ActivityChanged( object sender, ActivityChangedEventArgs args )
+        {
+            AmlParam p = args.Parameters;
+            txtTableName.Text = p.GetString( "TABLE" );
+            txtFile.Text = p.GetString( "FILE" );
+            chbUseColumnHeader.IsChecked = p.GetBoolean( "USECOLUMNHEADER", true );
+            sessionCtrl.Load( p );
+
+            BlobExpander.IsExpanded = true;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,108 @@
+namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
+{
+	using System;
+	using System.CodeDom.Compiler;
+	using System.Diagnostics;
+	using System.Windows;
+	using System.Windows.Markup;
+
+	using BelveNex.Plugins;
+	using BelveNex.Plugins.UI;
+	using BelveNex.Plugins.UI.WPF;
+	using BelveNex.Plugins.UI.WPF.Controls;
+	using BelveNex.Plugins.UI.WPF.Validation;
+
+	using BelveNex.Plugins.Crm.Activities.DynamicsCrm;
+	using BelveNex.Plugins.Crm.UI.Controls;
+	using Resources = BelveNex.Resources.Plugins.Crm.R;
+
+	/// <summary>
+	/// Interaction logic for DeleteEntityEditor.xaml
+	/// </summary>
+	[ActivityPresentation(Presents = typeof(DeleteEntityActivity))]
+	public partial class DeleteEntityEditor : ActivityPropertyPane
+	{
+		public DeleteEntityEditor()
+		{
+			InitializeComponent();
+			this.ActivityChanged += new ActivityChangedEventHandler(this.DeleteEntityEditor_ActivityChanged);
+			this.ActivityChanging += new ActivityChangingEventHandler(this.DeleteEntityEditor_ActivityChanging);
+			this.ActivityValidating += new ActivityValidateEventHandler(this.DeleteEntityEditor_ActivityValidating);
+		}
+
+		// The Activity Data has changed, validate
+		private void DeleteEntityEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+		{
+			args.IsValid = false;
+
+			if (!this.Validate(this.txtEntityLogicalName, !String.IsNullOrEmpty(this.txtEntityLogicalName.Text), Resources.ErrorMissingEntityLogicalName))
+				return;
+
+			if (!this.Validate(this.txtEntityId, !String.IsNullOrEmpty(this.txtEntityId.Text), Resources.ErrorMissingEntityId))
+				return;
+
+			if (!this.serverControl.Validate())
+				return;
+
+			args.IsValid = true;
+		}
+
+		// The activity needs to save current settings from the UI back into the Parameters object
+		private void DeleteEntityEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+		{
+			var p = args.Parameters;
+
+			p.Set("ENTITY", this.txtEntityLogicalName.Text);
+			p.Set("ID", this.txtEntityId.Text);
+
+			this.serverControl.Save(p);
+		}
+
+		// Merge the Activity Data back into the UI
+		private void DeleteEntityEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+		{
+			var p = args.Parameters;
+
+			this.txtEntityLogicalName.Text = p.GetString("ENTITY");
+			this.txtEntityId.Text = p.GetString("ID");
+
+			this.serverControl.Load(p);
+
+			//This will expand the crm details panel
+			expList.IsExpanded = true;
+		}
+
+
+		private void txtEntityLogicalName_FileBrowserButtonClicked(object sender, FileBrowserButtonClickedEventArgs args)
+		{
+			try
+			{
+				// open the browse window
+				CrmBrowser cb = new CrmBrowser(this, string.Empty);
+				cb.Owner = ActionWindow;
+				cb.BrowserCancel += new CrmBrowser.CrmBrowserCancel(crmBrowser_BrowserCancel);
+				cb.BrowserHandler += new CrmBrowser.CrmBrowserHandler(Entity_BrowserHandler);
+				cb.ShowDialog();
+			}
+			catch (Exception e)
+			{
+				MessageBox.Show(e.Message);
+			}
+			finally
+			{
+				args.Handled = true;
+			}
+		}
+
+		void Entity_BrowserHandler(string result)
+		{
+			this.txtEntityLogicalName.Text = result;
+		}
+
+		private void crmBrowser_BrowserCancel(object sender)
+		{
+			(sender as CrmBrowser).Close();
+		}
+
+	}
+}

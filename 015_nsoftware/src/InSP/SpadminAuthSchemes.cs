@@ -1,0 +1,10 @@
+namespace nsoftware.InSP{
+	public enum SpadminAuthSchemes {
+		authBasic = 0,
+		authDigest = 1,
+		authProprietary = 2,
+		authNone = 3,
+		authNtlm = 4,
+	}
+
+}

@@ -1,0 +1,7 @@
+namespace nsoftware.core
+{
+    internal interface IEncodedData
+    {
+        byte[] GetEncoded();
+    }
+}

@@ -1,0 +1,7 @@
+namespace nsoftware.core
+{
+    internal interface IRsaKey
+    {
+        ibr30c6 GetModulus();
+    }
+}

@@ -1,0 +1,7 @@
+namespace nsoftware.core
+{
+    internal interface IRsaPrivateKey : ibr30cq, IRsaKey
+    {
+        ibr30c6 GetPrivateExponent();
+    }
+}

@@ -1,0 +1,7 @@
+namespace nsoftware.core
+{
+    internal interface IRsaPublicKey : ibr30x, IRsaKey
+    {
+        ibr30c6 GetPublicExponent();
+    }
+}
