@@ -138,10 +138,10 @@ namespace Interop.AM9Engine
 					// fields, so the next add_ runs Init again.
 					if (count <= 1)
 					{
-						// ReleaseComObject drops the wrapper's reference to the connection point.
-						// The fields are nulled right after, so no later call reaches the released
-						// object.
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						// ReleaseComObject drops the wrapper's reference to the connection point;
+						// a managed connection point has no wrapper and is only let go. The fields
+						// are nulled right after, so no later call reaches the released object.
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -206,7 +206,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -269,7 +269,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -332,7 +332,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -395,7 +395,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -458,7 +458,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -521,7 +521,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -584,7 +584,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -647,7 +647,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -709,7 +709,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -772,7 +772,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -835,7 +835,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -898,7 +898,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -960,7 +960,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -1023,7 +1023,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -1086,7 +1086,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -1149,7 +1149,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}
@@ -1212,7 +1212,7 @@ namespace Interop.AM9Engine
 					m_ConnectionPoint.Unadvise(found.m_dwCookie);
 					if (count <= 1)
 					{
-						Marshal.ReleaseComObject(m_ConnectionPoint);
+						if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
 						m_ConnectionPoint = null;
 						m_aEventSinkHelpers = null;
 					}

@@ -1,0 +1,19 @@
+// One short example per library part: mono examples/bin/Debug/Examples.exe NAME [ARGS...]
+using System;
+
+namespace Examples
+{
+	static class Program
+	{
+		static int Main(string[] args)
+		{
+			switch (args.Length > 0 ? args[0] : "")
+			{
+				case "regex": return RegexExample.Run(args);
+				case "events": return TaskEventsExample.Run(args);
+			}
+			Console.Error.WriteLine("usage: Examples.exe regex PATTERN INPUT [REPLACEMENT] | events");
+			return 2;
+		}
+	}
+}
