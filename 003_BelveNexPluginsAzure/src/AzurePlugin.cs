@@ -8,19 +8,19 @@ namespace BelveNex.Plugins.Azure
         /// <summary> Define the Group Folder Icon when it is Closed</summary>
         public override Icon ClosedFolder
         {
-            get { return Resources.R.PluginFolderClosed; }
+            get { return Resources::R.PluginFolderClosed; }
         }
 
         /// <summary> Defines the group of actions in the design panel</summary>
         public override string Group
         {
-            get { return Resources.R.PluginGroup; }
+            get { return Resources::R.PluginGroup; }
         }
 
         // <summary> Define the Group Folder Icon when it is opened</summary>
         public override Icon OpenFolder
         {
-            get { return Resources.R.PluginFolderOpen; }
+            get { return Resources::R.PluginFolderOpen; }
         }
     }
 }

@@ -1,0 +1,11 @@
+/*
+ * Stand-in for the automation host's plug-in framework: namespaces of the host that plug-in files
+ * import but take nothing from. The host's assemblies hold types there; the stand-in has none, so
+ * each plug-in project compiles this file to declare them.
+ */
+namespace BelveNex.Common.Activities { }
+namespace BelveNex.Common.Collections { }
+namespace BelveNex.Common.Models { }
+namespace BelveNex.PluginHelper { }
+namespace BelveNex.Core.Plugin { }
+namespace BelveNex.Core.Automation { }
