@@ -145,6 +145,7 @@ namespace BelveNex.Plugins.Azure.Actions
         ResourceAlreadyExist = 35009,
         ResourceNotExist = 35010,
         FileAlreadyExist = 7003,
-        FileNotExist = 7011
+        FileNotExist = 7011,
+        PutMessageFileNotExist = 35011
     }
 }

@@ -246,5 +246,10 @@ namespace BelveNex.Resources.Plugins.Azure
     public static string ErrorResourceNotExist { get { return Get("ErrorResourceNotExist"); } }
     public static string ErrorServiceTimeout { get { return Get("ErrorServiceTimeout"); } }
     public static string PluginGroup { get { return Get("PluginGroup"); } }
+    public static string ActivityRunningAzureCreateSession { get { return Get("ActivityRunningAzureCreateSession"); } }
+    public static string ActivityRunningAzureEndSession { get { return Get("ActivityRunningAzureEndSession"); } }
+    public static string ActivityRunningAzureListQueues { get { return Get("ActivityRunningAzureListQueues"); } }
+    public static string ActivityRunningAzureClearQueue { get { return Get("ActivityRunningAzureClearQueue"); } }
+    public static string ActivityRunningAzureGetAllMessages { get { return Get("ActivityRunningAzureGetAllMessages"); } }
   }
 }
