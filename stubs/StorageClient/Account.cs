@@ -21,6 +21,20 @@ namespace Microsoft.WindowsAzure
 	{
 		internal readonly V9.CloudStorageAccount Inner;
 
+		/// <summary>
+		/// Under Mono a DELETE sent without a length now and then fails with "Error writing headers"
+		/// after the server has acted on it, and the retry then finds nothing to delete; an explicit
+		/// zero length avoids that.
+		/// </summary>
+		static CloudStorageAccount()
+		{
+			V9.OperationContext.GlobalSendingRequest += (sender, e) =>
+			{
+				if (e.Request.Method == "DELETE")
+					e.Request.ContentLength = 0;
+			};
+		}
+
 		public CloudStorageAccount(StorageCredentialsAccountAndKey credentials, Uri blobEndpoint, Uri queueEndpoint, Uri tableEndpoint)
 		{
 			Inner = new V9.CloudStorageAccount(credentials.Inner, blobEndpoint, queueEndpoint, tableEndpoint, null);
