@@ -1,49 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Xml.Linq;
-using BelveNex.Host;
 using BelveNex.Plugins;
 using BelveNex.Plugins.Azure.Actions;
-using BelveNex.Plugins.Azure.Runtime;
 using BelveNex.Plugins.Types;
 using Xunit;
 
 namespace Tests
 {
-	/// <summary>The queue jobs, played by the host stand-in against the local Azure Storage server (Azurite).</summary>
-	public class AzureQueueTests
+	/// <summary>The queue jobs.</summary>
+	public class AzureQueueTests : AzureSteps
 	{
-		const string DevKey = "Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw==";
-		readonly TaskPlayer player = new TaskPlayer(new[] { typeof(AzureStorageAction).Assembly, typeof(AzureStorageRunTime).Assembly });
-		readonly string prefix = "q" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-		public AzureQueueTests()
+		public AzureQueueTests() : base("q")
 		{
-			player.Context.Output = line => { };
-			Run("create_session", "SESSION='s' " + Account(DevKey));
-		}
-
-		static string Account(string key)
-		{
-			return "ACCOUNTNAME='devstoreaccount1' PROTOCOL='http' ACCESSKEY='" + new AzureStorageAction().Encrypt(key) + "'"
-				+ " BLOBENDPOINT='http://127.0.0.1:10000/devstoreaccount1' QUEUEENDPOINT='http://127.0.0.1:10001/devstoreaccount1'"
-				+ " TABLEENDPOINT='http://127.0.0.1:10002/devstoreaccount1'";
-		}
-
-		void Run(string activity, string parameters, string rows = "")
-		{
-			player.Play(new AmlParam(XElement.Parse("<AMAZURESTORAGE ACTIVITY='" + activity + "' " + parameters + ">" + rows + "</AMAZURESTORAGE>")));
-		}
-
-		void OnSession(string activity, string parameters, string rows = "")
-		{
-			Run(activity, "PROVIDER='session_based' SESSION='s' " + parameters, rows);
-		}
-
-		DataSet Dataset(string name)
-		{
-			return player.Context.Datasets[name];
 		}
 
 		[Fact]
@@ -124,11 +93,6 @@ namespace Tests
 			Assert.Equal(AzureStorageError.AzureStorageFailed, Fails(() => OnSession("create_queue", "QUEUE='Bad_Queue'")));
 			Assert.Equal(AzureStorageError.AuthenticationFailure, Fails(() => Run("create_queue", Account(Convert.ToBase64String(new byte[64])) + " QUEUE='" + prefix + "'")));
 			Assert.Throws<MissingRequiredParameterException>(() => OnSession("delete_message", "QUEUE='" + prefix + "' POSTRECEIPT='r'"));
-		}
-
-		static Enum Fails(Action step)
-		{
-			return Assert.Throws<ActivityException>(step).Error;
 		}
 	}
 }

@@ -1,40 +1,46 @@
-using Belvenex.Plugins.AzureStorage.Client;
-using BelveNex.Plugins.Azure.Activities.Azure;
+using System;
 using BelveNex.Plugins.Runtime;
+using BelveNex.Plugins.Azure.Activities.Azure;
+using Belvenex.Plugins.AzureStorage.Client;
 
 namespace BelveNex.Plugins.Azure.Runtime.Activities.Azure
 {
-    [ActivityRuntime(Executes = typeof(ClearQueueActivity))]
-    public class ClearQueueRuntime : AzureStorageRunTime
+[ActivityRuntime(Executes = typeof(ClearQueueActivity))]
+public class ClearQueueRuntime: AzureStorageRunTime
+{
+    protected override void ExecuteStep(ExecuteArgs args)
     {
-        protected override void ExecuteStep(ExecuteArgs args)
+        var p = args.Parameters;
+
+        var configConstruct = GetAzureClient(p);
+
+        Progress = 30;
+        #region
+        string queueName = p.GetString("QUEUE"
+            , false
+            );
+        Log(BelveNex.Resources.Plugins.Azure.R.ActivityRunningAzureClearQueue, queueName);
+        try
         {
-            AmlParam args2 = args.Parameters;
-            var config = GetAzureClient(args2);
-            Progress = 30;
-
-            string queueName = args2.GetString("QUEUE", false);
-            Log(Resources.Plugins.Azure.R.ActivityRunningAzureClearQueue, queueName);
-
-            try
-            {
-                var queueClient = new QueueClient();
-                queueClient.ConnectToAzureStorage(config);
-
-                ThreadExecution.Execute(() => queueClient.ClearQueue(queueName), this);
-            }
-            catch (AmAbortException)
-            {
-                throw;
-            }
-            catch (System.Exception error)
-            {
-                var args3 = new ErrorArgs();
-                args3.Resource = queueName;
-                GetAzureStorageError(error, args3);
-            }
-
-            Progress = 90;
+            QueueClient queueClient = new QueueClient();
+            queueClient.ConnectToAzureStorage(configConstruct);
+            ThreadExecution.Execute(
+                delegate()
+                {
+                    queueClient.ClearQueue(queueName);
+                }
+                , this
+            );
         }
+        catch (AmAbortException ) { throw; }
+        catch (Exception ex)
+        {
+             ErrorArgs errorContainer = new ErrorArgs();
+             errorContainer.Resource = queueName;
+             GetAzureStorageError(ex, errorContainer);
+        }
+        #endregion
+        Progress = 90;
     }
+}
 }

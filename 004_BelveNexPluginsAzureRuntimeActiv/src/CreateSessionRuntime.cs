@@ -3,20 +3,21 @@ using BelveNex.Plugins.Runtime;
 
 namespace BelveNex.Plugins.Azure.Runtime.Activities.Azure
 {
-    [ActivityRuntime(Executes = typeof(CreateSessionActivity))]
-    public class CreateSessionRuntime : AzureStorageRunTime
+[ActivityRuntime(Executes = typeof(CreateSessionActivity))]
+public class CreateSessionRuntime: AzureStorageRunTime
+{
+    protected override void ExecuteStep(ExecuteArgs args)
     {
-        protected override void ExecuteStep(ExecuteArgs args)
-        {
-            AmlParam args2 = args.Parameters;
-            string session = Action.GetSessionName(args2);
-            var config = GetConfig(args2);
-            Progress = 30;
+        var p = args.Parameters;
+        string sessionName = Action.GetSessionName(p);
 
-            Log(Resources.Plugins.Azure.R.ActivityRunningAzureCreateSession, session, config.AccountName);
-            CreateSession(session, config);
+        var configConstruct = GetConfig(p);
 
-            Progress = 90;
-        }
+        Progress = 30;
+        Log(BelveNex.Resources.Plugins.Azure.R.ActivityRunningAzureCreateSession
+            , sessionName, configConstruct.AccountName);
+        CreateSession(sessionName, configConstruct);
+        Progress = 90;
     }
+}
 }

@@ -3,18 +3,17 @@ using BelveNex.Plugins.Runtime;
 
 namespace BelveNex.Plugins.Azure.Runtime.Activities.Azure
 {
-    [ActivityRuntime(Executes = typeof(EndSessionActivity))]
-    public class EndSessionRuntime : AzureStorageRunTime
+[ActivityRuntime(Executes = typeof(EndSessionActivity))]
+public class EndSessionRuntime: AzureStorageRunTime
+{
+    protected override void ExecuteStep(ExecuteArgs args)
     {
-        protected override void ExecuteStep(ExecuteArgs args)
-        {
-            string session = Action.GetSessionName(args.Parameters);
-            Progress = 30;
+        string sessionName = Action.GetSessionName(args.Parameters);
 
-            Log(Resources.Plugins.Azure.R.ActivityRunningAzureEndSession, session);
-            EndSession(session);
-
-            Progress = 90;
-        }
+        Progress = 30;
+        Log(BelveNex.Resources.Plugins.Azure.R.ActivityRunningAzureEndSession, sessionName);
+        EndSession(sessionName);
+        Progress = 90;
     }
+}
 }

@@ -1,51 +1,63 @@
+using System;
+using BelveNex.Plugins.Runtime;
+using BelveNex.Plugins.Azure.Activities.Azure;
 using Belvenex.Plugins.AzureStorage.Client;
 using BelveNex.Plugins.Azure.Actions;
-using BelveNex.Plugins.Azure.Activities.Azure;
-using BelveNex.Plugins.Runtime;
 using BelveNex.Plugins.Types;
 
 namespace BelveNex.Plugins.Azure.Runtime.Activities.Azure
 {
-    [ActivityRuntime(Executes = typeof(GetAllMessagesActivity))]
-    public class GetAllMessagesRuntime : AzureStorageRunTime
+[ActivityRuntime(Executes = typeof(GetAllMessagesActivity))]
+public class GetAllMessagesRuntime: AzureStorageRunTime
+{
+    protected override void ExecuteStep(ExecuteArgs args)
     {
-        protected override void ExecuteStep(ExecuteArgs args)
+        var p = args.Parameters;
+
+        var configConstruct = GetAzureClient(p);
+
+        Progress = 30;
+        #region
+        string queueName = p.GetString("QUEUE"
+            , false
+            );
+        string resultDataSet = p.GetString("RESULTDATASET"
+            , false
+            );
+        string visibilityTimeout = p.GetString("VISIBILITY");
+        bool deleteMessages = p.GetBoolean("DELETE", true);
+        string folderName = p.GetString("FOLDER");
+        SaveMode saveMode = p.GetEnum("SAVEMODE", SaveMode.Donotsave);
+        Log(BelveNex.Resources.Plugins.Azure.R.ActivityRunningAzureGetAllMessages
+            , queueName, resultDataSet);
+        #region Set Default Variables
+        DataSet resultDataSetVariable = null;
+        #endregion
+        try
         {
-            AmlParam args2 = args.Parameters;
-            var config = GetAzureClient(args2);
-            Progress = 30;
-
-            string queueName = args2.GetString("QUEUE", false);
-            string resultDataSet = args2.GetString("RESULTDATASET", false);
-            string visibilityTimeout = args2.GetString("VISIBILITY");
-            bool deleteMessages = args2.GetBoolean("DELETE", true);
-            string folder = args2.GetString("FOLDER");
-            SaveMode saveMode = args2.GetEnum("SAVEMODE", SaveMode.Donotsave);
-
-            Log(Resources.Plugins.Azure.R.ActivityRunningAzureGetAllMessages, queueName, resultDataSet);
-
-            DataSet messages = null;
-            try
-            {
-                var queueClient = new QueueClient();
-                queueClient.ConnectToAzureStorage(config);
-
-                ThreadExecution.Execute(() => messages = queueClient.GetAllMessages(queueName, visibilityTimeout, deleteMessages, folder, saveMode), this);
-            }
-            catch (AmAbortException)
-            {
-                throw;
-            }
-            catch (System.Exception error)
-            {
-                var args3 = new ErrorArgs();
-                args3.Resource = queueName;
-                GetAzureStorageError(error, args3);
-            }
-
-            Progress = 85;
-            CreateDataset(resultDataSet, messages);
-            Progress = 90;
+            QueueClient queueClient = new QueueClient();
+            queueClient.ConnectToAzureStorage(configConstruct);
+            ThreadExecution.Execute(
+                delegate()
+                {
+                    resultDataSetVariable
+                         = queueClient.GetAllMessages(queueName, visibilityTimeout, deleteMessages, folderName, saveMode);
+                }
+                , this
+            );
         }
+        catch (AmAbortException ) { throw; }
+        catch (Exception ex)
+        {
+             ErrorArgs errorContainer = new ErrorArgs();
+             errorContainer.Resource = queueName;
+             GetAzureStorageError(ex, errorContainer);
+        }
+        #endregion
+        Progress = 85;
+        CreateDataset( resultDataSet,
+                resultDataSetVariable);
+        Progress = 90;
     }
+}
 }

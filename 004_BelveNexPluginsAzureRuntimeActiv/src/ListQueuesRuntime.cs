@@ -1,44 +1,55 @@
-using Belvenex.Plugins.AzureStorage.Client;
-using BelveNex.Plugins.Azure.Activities.Azure;
+using System;
 using BelveNex.Plugins.Runtime;
+using BelveNex.Plugins.Azure.Activities.Azure;
+using Belvenex.Plugins.AzureStorage.Client;
 using BelveNex.Plugins.Types;
 
 namespace BelveNex.Plugins.Azure.Runtime.Activities.Azure
 {
-    [ActivityRuntime(Executes = typeof(ListQueuesActivity))]
-    public class ListQueuesRuntime : AzureStorageRunTime
+[ActivityRuntime(Executes = typeof(ListQueuesActivity))]
+public class ListQueuesRuntime: AzureStorageRunTime
+{
+    protected override void ExecuteStep(ExecuteArgs args)
     {
-        protected override void ExecuteStep(ExecuteArgs args)
+        var p = args.Parameters;
+
+        var configConstruct = GetAzureClient(p);
+
+        Progress = 30;
+        #region
+        string resultDataSet = p.GetString("RESULTDATASET"
+            , false
+            );
+        string prefix = p.GetString("PREFIX");
+        string listingDetails = p.GetString("LISTING");
+        Log(BelveNex.Resources.Plugins.Azure.R.ActivityRunningAzureListQueues
+            , resultDataSet);
+        #region Set Default Variables
+        DataSet resultDataSetVariable = null;
+        #endregion
+        try
         {
-            AmlParam args2 = args.Parameters;
-            var config = GetAzureClient(args2);
-            Progress = 30;
-
-            string resultDataSet = args2.GetString("RESULTDATASET", false);
-            string prefix = args2.GetString("PREFIX");
-            string listingDetails = args2.GetString("LISTING");
-            Log(Resources.Plugins.Azure.R.ActivityRunningAzureListQueues, resultDataSet);
-
-            DataSet queues = null;
-            try
-            {
-                var queueClient = new QueueClient();
-                queueClient.ConnectToAzureStorage(config);
-
-                ThreadExecution.Execute(() => queues = queueClient.ListQueues(prefix, listingDetails), this);
-            }
-            catch (AmAbortException)
-            {
-                throw;
-            }
-            catch (System.Exception error)
-            {
-                GetAzureStorageError(error, new ErrorArgs());
-            }
-
-            Progress = 85;
-            CreateDataset(resultDataSet, queues);
-            Progress = 90;
+            QueueClient queueClient = new QueueClient();
+            queueClient.ConnectToAzureStorage(configConstruct);
+            ThreadExecution.Execute(
+                delegate()
+                {
+                    resultDataSetVariable
+                         = queueClient.ListQueues(prefix, listingDetails);
+                }
+                , this
+            );
         }
+        catch (AmAbortException ) { throw; }
+        catch (Exception ex)
+        {
+             GetAzureStorageError(ex, new ErrorArgs());
+        }
+        #endregion
+        Progress = 85;
+        CreateDataset( resultDataSet,
+                resultDataSetVariable);
+        Progress = 90;
     }
+}
 }

@@ -49,6 +49,11 @@ namespace Microsoft.WindowsAzure
 		{
 			return new StorageClient.CloudQueueClient(Inner.CreateCloudQueueClient());
 		}
+
+		public StorageClient.CloudBlobClient CreateCloudBlobClient()
+		{
+			return new StorageClient.CloudBlobClient(Inner.CreateCloudBlobClient());
+		}
 	}
 }
 

@@ -251,5 +251,12 @@ namespace BelveNex.Resources.Plugins.Azure
     public static string ActivityRunningAzureListQueues { get { return Get("ActivityRunningAzureListQueues"); } }
     public static string ActivityRunningAzureClearQueue { get { return Get("ActivityRunningAzureClearQueue"); } }
     public static string ActivityRunningAzureGetAllMessages { get { return Get("ActivityRunningAzureGetAllMessages"); } }
+    public static string ActivityRunningAzureListContainers { get { return Get("ActivityRunningAzureListContainers"); } }
+    public static string ActivityRunningAzureCreateContainer { get { return Get("ActivityRunningAzureCreateContainer"); } }
+    public static string ActivityRunningAzureUpdateContainer { get { return Get("ActivityRunningAzureUpdateContainer"); } }
+    public static string ActivityRunningAzureDownloadBlob { get { return Get("ActivityRunningAzureDownloadBlob"); } }
+    public static string ActivityRunningAzureRenameBlob { get { return Get("ActivityRunningAzureRenameBlob"); } }
+    public static string ActivityRunningAzureSnapshotBlob { get { return Get("ActivityRunningAzureSnapshotBlob"); } }
+    public static string ActivityRunningAzureGetSharedAccessSignature { get { return Get("ActivityRunningAzureGetSharedAccessSignature"); } }
   }
 }

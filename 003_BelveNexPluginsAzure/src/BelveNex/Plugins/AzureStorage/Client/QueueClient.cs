@@ -45,6 +45,21 @@ namespace Belvenex.Plugins.AzureStorage.Client
         /// <param name="config"></param>
         public void ConnectToAzureStorage(Belvenex.Plugins.AzureStorage.Constructs.AzureStorgeConfigConstruct config)
         {
+            queueClient = CreateStorageAccount(config).CreateCloudQueueClient();
+
+            // A zero or negative timeout leaves the client's own timeout in place.
+            if (config.Timeout > 0 && config.Timeout != 90)//90 sec is the default
+            {
+                queueClient.Timeout = TimeSpan.FromSeconds(config.Timeout);
+            }
+        }
+
+        /// <summary>
+        /// The account the config names, with the config's proxy set up; the blob client connects
+        /// through it too.
+        /// </summary>
+        internal static CloudStorageAccount CreateStorageAccount(Belvenex.Plugins.AzureStorage.Constructs.AzureStorgeConfigConstruct config)
+        {
             // The account name and access key sign every request made by the client built below.
             StorageCredentialsAccountAndKey credentials = new StorageCredentialsAccountAndKey(config.AccountName, config.AccessKeyID);
             CloudStorageAccount cloudStorageAccount;
@@ -68,14 +83,6 @@ namespace Belvenex.Plugins.AzureStorage.Client
             else
                 cloudStorageAccount = new CloudStorageAccount(credentials, useHttps);
 
-            queueClient = cloudStorageAccount.CreateCloudQueueClient();
-
-            // A zero or negative timeout leaves the client's own timeout in place.
-            if (config.Timeout > 0 && config.Timeout != 90)//90 sec is the default
-            {
-                queueClient.Timeout = TimeSpan.FromSeconds(config.Timeout);
-            }
-
             //Proxy Construct
             BelveNex.Plugins.Azure.Constructs.ProxyConstruct proxy = config.Proxy;
             // Only an HTTP proxy is applied; any other proxy type leaves the current default proxy
@@ -93,6 +100,7 @@ namespace Belvenex.Plugins.AzureStorage.Client
                 // the process, not just this client, and it stays set after this instance is gone.
                 System.Net.WebRequest.DefaultWebProxy = webProxy;
             }
+            return cloudStorageAccount;
         }
 
         /// <summary>
