@@ -4,10 +4,12 @@
  * failed storage call into the plug-in's ActivityException.
  */
 using System;
+using System.Collections.Generic;
 using System.Net;
 using Belvenex.Plugins.AzureStorage.Constructs;
 using BelveNex.Plugins.Azure.Actions;
 using BelveNex.Plugins.Azure.Constructs;
+using BelveNex.Plugins.Azure.Data;
 using BelveNex.Plugins.Runtime;
 using Microsoft.WindowsAzure.Storage;
 using R = BelveNex.Resources.Plugins.Azure.R;
@@ -48,6 +50,19 @@ namespace BelveNex.Plugins.Azure.Runtime
                 config.Proxy.Password = Action.Decrypt(p.GetString(Parameters.ParamProxyPassword));
             }
             return config;
+        }
+
+        /// <summary>The step's entity property rows, names and values evaluated.</summary>
+        protected List<Property> GetProperties(AmlParam p)
+        {
+            var properties = new List<Property>();
+            foreach (Property property in p.GetObjects<Property>())
+            {
+                property.Name = Evaluate(property.Name);
+                property.Value = Evaluate(property.Value);
+                properties.Add(property);
+            }
+            return properties;
         }
 
         static int GetNumber(AmlParam p, string name, string defaultValue)

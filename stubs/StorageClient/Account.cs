@@ -54,6 +54,15 @@ namespace Microsoft.WindowsAzure
 		{
 			return new StorageClient.CloudBlobClient(Inner.CreateCloudBlobClient());
 		}
+
+		/// <summary>
+		/// The 1.x table client spoke the Atom format, which the local server doesn't parse; tables
+		/// are reached through the served library's JSON table client itself.
+		/// </summary>
+		public V9.Table.CloudTableClient CreateCloudTableClient()
+		{
+			return Inner.CreateCloudTableClient();
+		}
 	}
 }
 

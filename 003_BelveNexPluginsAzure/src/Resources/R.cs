@@ -258,5 +258,12 @@ namespace BelveNex.Resources.Plugins.Azure
     public static string ActivityRunningAzureRenameBlob { get { return Get("ActivityRunningAzureRenameBlob"); } }
     public static string ActivityRunningAzureSnapshotBlob { get { return Get("ActivityRunningAzureSnapshotBlob"); } }
     public static string ActivityRunningAzureGetSharedAccessSignature { get { return Get("ActivityRunningAzureGetSharedAccessSignature"); } }
+    public static string ActivityRunningAzureListEntities { get { return Get("ActivityRunningAzureListEntities"); } }
+    public static string ActivityRunningAzureInsertEntity { get { return Get("ActivityRunningAzureInsertEntity"); } }
+    public static string ActivityRunningAzureUpdateEntity { get { return Get("ActivityRunningAzureUpdateEntity"); } }
+    public static string ActivityRunningAzureDeleteEntity { get { return Get("ActivityRunningAzureDeleteEntity"); } }
+    public static string ActivityRunningAzureDeleteEntities { get { return Get("ActivityRunningAzureDeleteEntities"); } }
+    public static string ActivityRunningAzureDownloadEntities { get { return Get("ActivityRunningAzureDownloadEntities"); } }
+    public static string ActivityRunningAzureUploadEntities { get { return Get("ActivityRunningAzureUploadEntities"); } }
   }
 }
