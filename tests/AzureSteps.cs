@@ -7,6 +7,9 @@ using BelveNex.Plugins.Azure.Runtime;
 using BelveNex.Plugins.Types;
 using Xunit;
 
+// Mono's test host now and then crashed while test classes ran side by side; they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	/// <summary>Plays the Azure plug-in's steps in the host stand-in against the local Azure Storage server (Azurite), through session 's'.</summary>

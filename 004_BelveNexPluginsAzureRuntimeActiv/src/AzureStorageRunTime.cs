@@ -35,7 +35,7 @@ namespace BelveNex.Plugins.Azure.Runtime
             var config = new AzureStorgeConfigConstruct();
             config.AccountName = p.GetString(Parameters.ParamAccName, false);
             config.AccessKeyID = Action.Decrypt(p.GetString(Parameters.ParamAccessKey, false));
-            config.Protocol = p.GetEnum(Parameters.ParamProtocol, HttpProtocol.Https);
+            config.Protocol = p.GetEnum(Parameters.ParamProtocol, HttpProtocol.Http);
             config.BlobEndpoint = p.GetString(Parameters.ParamBlobEndpoint);
             config.QueueEndpoint = p.GetString(Parameters.ParamQueueEndpoint);
             config.TableEndpoint = p.GetString(Parameters.ParamTableEndpoint);

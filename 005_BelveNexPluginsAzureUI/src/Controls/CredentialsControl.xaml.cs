@@ -141,13 +141,15 @@ namespace BelveNex.Plugins.Azure.UI.Controls
         public void Load(AmlParam p)
         {
             // The enum value is used directly as the combo box index, so Provider's ordinals must
-            // follow the item order Azure, BelveNex. A missing key gives Azure, which is index 0.
-            var provider = p.GetEnum("PROVIDER", Provider.Azure);
+            // follow the item order Azure (Custom), BelveNex (Session_Based). A missing key gives
+            // Custom, which is index 0.
+            var provider = p.GetEnum("PROVIDER", Provider.Custom);
             this.cmbProvider.SelectedIndex = (int)provider;
-            // HttpProtocol uses the same index mapping, with HTTP as item 0 and HTTPS as item 1. A
-            // missing PROTOCOL key means HTTP, which matches Save omitting the key for HTTP.
-            var protocol = p.GetEnum("PROTOCOL", HttpProtocol.HTTP);
-            this.cmbHttpProtocol.SelectedIndex = (int)protocol;
+            // HTTP is item 0 and HTTPS item 1, the reverse of HttpProtocol's order, so the items
+            // are mapped by meaning. A missing PROTOCOL key means HTTP, which matches Save omitting
+            // the key for HTTP.
+            var protocol = p.GetEnum("PROTOCOL", HttpProtocol.Http);
+            this.cmbHttpProtocol.SelectedIndex = protocol == HttpProtocol.Http ? 0 : 1;
 
             // Session name, timeout and proxy port are filled for either provider. "90" and "808"
             // are the values Save compares against before writing, so an omitted key reads back as
@@ -158,7 +160,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
 
             // Account, secret, endpoint and proxy fields are filled only for Azure; for the other
             // provider these controls keep whatever they already held.
-            if (provider == Provider.Azure)
+            if (provider == Provider.Custom)
             {
                 this.txtName.Text = p.GetString("NAME");
                 this.txtNotes.Text = p.GetString("NOTES");
@@ -177,11 +179,11 @@ namespace BelveNex.Plugins.Azure.UI.Controls
                     .txtTableEndpoint
                     .Text = p.GetString("TABLEENDPOINT");
 
-                // PROXYTYPE maps onto the Default, None and Manual items by ordinal. Server and
+                // PROXYTYPE maps onto the Default, None and Manual (Http) items by ordinal. Server and
                 // credentials are read only for Manual, because Save writes them only then.
                 var proxy = p.GetEnum("PROXYTYPE", ProxyType.Default);
                 this.cmbProxyType.SelectedIndex = (int)proxy;
-                if (proxy == ProxyType.Manual)
+                if (proxy == ProxyType.Http)
                 {
                     this.txtProxyServer.Text = p.GetString("PROXYSERVER");
                     // Authentication is shown as on only when both username and password keys
@@ -212,7 +214,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
             // The selected index is cast back to Provider, relying on the same item order Load
             // uses.
             var provider = (Provider)this.cmbProvider.SelectedIndex;
-            if (provider == Provider.Azure)
+            if (provider == Provider.Custom)
             {
                 // Name and notes are stored only in browser mode, and empty notes are left out.
                 if (this.BrowserMode)
@@ -226,8 +228,8 @@ namespace BelveNex.Plugins.Azure.UI.Controls
 
                 // Only HTTPS is written, because HTTP is what Load assumes: index 1 stores
                 // PROTOCOL, while index 0 stores nothing.
-                var protocol = (HttpProtocol)this.cmbHttpProtocol.SelectedIndex;
-                if (protocol != HttpProtocol.HTTP)
+                var protocol = this.cmbHttpProtocol.SelectedIndex == 0 ? HttpProtocol.Http : HttpProtocol.Https;
+                if (protocol != HttpProtocol.Http)
                 {
                     p.Set("PROTOCOL", protocol);
                 }
@@ -261,7 +263,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
                 if (proxyType != ProxyType.Default)
                 {
                     p.Set("PROXYTYPE", proxyType);
-                    if (proxyType == ProxyType.Manual)
+                    if (proxyType == ProxyType.Http)
                     {
                         p.Set("PROXYSERVER", this.txtProxyServer.Text);
                         // Port "808" matches the Load default and is omitted; whitespace-only text
@@ -286,7 +288,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
                 // For BelveNex only the provider and session name are stored, and the Azure fields
                 // are not written even if filled. Writing PROVIDER here is what makes Load select
                 // BelveNex later, since Azure is the default.
-                p.Set("PROVIDER", Provider.BelveNex);
+                p.Set("PROVIDER", Provider.Session_Based);
                 this.Editor.Action.SetSessionName(p, this.cmbSession.Text);
             }
         }
@@ -304,7 +306,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
             // field is reported.
             var provider = (Provider)this.cmbProvider.SelectedIndex;
 
-            if (provider == Provider.Azure)
+            if (provider == Provider.Custom)
             {
                 if (this.BrowserMode)
                 {
@@ -418,7 +420,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
             // parameters, so the proxy password here is the text from the box, not the encrypted
             // form Save writes.
             var config = new AzureStorgeConfigConstruct();
-            config.Protocol = (HttpProtocol)this.cmbHttpProtocol.SelectedIndex;
+            config.Protocol = this.cmbHttpProtocol.SelectedIndex == 0 ? HttpProtocol.Http : HttpProtocol.Https;
             // Convert.ToInt32 throws FormatException for non-numeric text and OverflowException
             // beyond the Int32 range; for example, "90" gives 90.
             config.Timeout = Convert.ToInt32(this.txtTimeout.Text);
@@ -428,7 +430,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
             // Server, port and credentials are copied only for Manual. Username and password are
             // taken from the boxes whether or not the auth check box is ticked, and the port text
             // is parsed like the timeout.
-            if (proxy.Type == ProxyType.Manual)
+            if (proxy.Type == ProxyType.Http)
             {
                 proxy.Server = txtProxyServer.Text;
                 proxy.Port = Convert.ToInt32(txtProxyPort.Text);

@@ -44,7 +44,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
 
             // Container Access Level
             ContainerPublicAccessType accessType = (ContainerPublicAccessType)this.cmbPublicAccess.SelectedIndex;
-            if (accessType != ContainerPublicAccessType.Off)
+            if (accessType != ContainerPublicAccessType.Private)
             {
                 p.Set("ACCESSLEVEL", accessType);
             }
@@ -71,7 +71,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
 
             this.txtContainerName.Text = p.GetString("CONTAINER");
 
-            ContainerPublicAccessType accessType = p.GetEnum<ContainerPublicAccessType>("ACCESSLEVEL", ContainerPublicAccessType.Off);
+            ContainerPublicAccessType accessType = p.GetEnum<ContainerPublicAccessType>("ACCESSLEVEL", ContainerPublicAccessType.Private);
             this.cmbPublicAccess.SelectedIndex = (int)accessType;
 
             if (args.PreviousActivity == null)

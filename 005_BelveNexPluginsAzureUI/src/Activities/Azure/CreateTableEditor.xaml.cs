@@ -23,7 +23,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
         {
             args.IsValid = false;
 
-            if (!Validate(txtTableName, !string.IsNullOrEmpty(txtTableName.Text), Resources.Plugins.Azure.R.ErrorAzureMissingTableName))
+            if (!Validate(txtTableName, !string.IsNullOrEmpty(txtTableName.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingTableName))
                 return;
             if (!sessionCtrl.Validate())
                 return;

@@ -23,11 +23,11 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
         {
             args.IsValid = false;
 
-            if (!Validate(txtTableName, !string.IsNullOrEmpty(txtTableName.Text), Resources.Plugins.Azure.R.ErrorAzureMissingTableName))
+            if (!Validate(txtTableName, !string.IsNullOrEmpty(txtTableName.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingTableName))
                 return;
-            if (!Validate(txtPartitionKey, !string.IsNullOrEmpty(txtPartitionKey.Text), Resources.Plugins.Azure.R.ErrorMissingPartitionKey))
+            if (!Validate(txtPartitionKey, !string.IsNullOrEmpty(txtPartitionKey.Text), BelveNex.Resources.Plugins.Azure.R.ErrorMissingPartitionKey))
                 return;
-            if (!Validate(txtRowKey, !string.IsNullOrEmpty(txtRowKey.Text), Resources.Plugins.Azure.R.ErrorMissingRowKey))
+            if (!Validate(txtRowKey, !string.IsNullOrEmpty(txtRowKey.Text), BelveNex.Resources.Plugins.Azure.R.ErrorMissingRowKey))
                 return;
             if (!sessionCtrl.Validate())
                 return;

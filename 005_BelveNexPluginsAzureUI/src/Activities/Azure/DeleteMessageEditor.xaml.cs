@@ -23,11 +23,11 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
         {
             args.IsValid = false;
 
-            if (!Validate(txtQueueName, !string.IsNullOrEmpty(txtQueueName.Text), Resources.Plugins.Azure.R.ErrorAzureMissingQueueName))
+            if (!Validate(txtQueueName, !string.IsNullOrEmpty(txtQueueName.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingQueueName))
                 return;
-            if (!Validate(txtId, !string.IsNullOrEmpty(txtId.Text), Resources.Plugins.Azure.R.ErrorAzureMissingMessageId))
+            if (!Validate(txtId, !string.IsNullOrEmpty(txtId.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingMessageId))
                 return;
-            if (!Validate(txtPostReceipt, !string.IsNullOrEmpty(txtPostReceipt.Text), Resources.Plugins.Azure.R.ErrorAzureMissingPostReceipt))
+            if (!Validate(txtPostReceipt, !string.IsNullOrEmpty(txtPostReceipt.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingPostReceipt))
                 return;
             if (!sessionCtrl.Validate())
                 return;

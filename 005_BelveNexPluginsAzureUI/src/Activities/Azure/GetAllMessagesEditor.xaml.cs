@@ -17,6 +17,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
         public GetAllMessagesEditor()
         {
             InitializeComponent();
+            cmbSaveMode.ItemsSource = System.Enum.GetValues(typeof(SaveMode));
 
             ActivityChanged += GetAllMessagesEditor_ActivityChanged;
             ActivityChanging += GetAllMessagesEditor_ActivityChanging;
@@ -53,7 +54,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
                 amlParams.Set("FOLDER", txtFolder.Text);
 
                 var saveMode = (SaveMode)cmbSaveMode.SelectedIndex;
-                if ( saveMode != SaveMode.Default )
+                if ( saveMode != SaveMode.Donotsave )
                 {
                     amlParams.Set("SAVEMODE", saveMode);
                 }
@@ -69,7 +70,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
             chbDelete.IsChecked = amlParams.GetBoolean("DELETE", true);
             txtVisibilityTimeout.Text = amlParams.GetString("VISIBILITY");
             txtFolder.Text = amlParams.GetString("FOLDER");
-            var saveMode = amlParams.GetEnum("SAVEMODE", SaveMode.Default, false);
+            var saveMode = amlParams.GetEnum("SAVEMODE", SaveMode.Donotsave, false);
             cmbSaveMode.SelectedIndex = (int)saveMode;
             chbSaveMessage.IsChecked = amlParams.Has("FOLDER");
             sessionCtrl.Load(amlParams);

@@ -23,9 +23,9 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
         {
             args.IsValid = false;
 
-            if (!Validate(txtQueueName, !string.IsNullOrEmpty(txtQueueName.Text), Resources.Plugins.Azure.R.ErrorAzureMissingQueueName))
+            if (!Validate(txtQueueName, !string.IsNullOrEmpty(txtQueueName.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingQueueName))
                 return;
-            if (!Validate(txtDataset, !string.IsNullOrEmpty(txtDataset.Text), Resources.Plugins.Azure.R.ErrorMissingDataset))
+            if (!Validate(txtDataset, !string.IsNullOrEmpty(txtDataset.Text), BelveNex.Resources.Plugins.Azure.R.ErrorMissingDataset))
                 return;
             if (!sessionCtrl.Validate())
                 return;

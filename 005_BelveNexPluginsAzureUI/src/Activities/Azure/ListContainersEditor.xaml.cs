@@ -32,7 +32,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
         {
             args.IsValid = false;
             var txtDatasetValid = Validate(txtDataset, !string.IsNullOrEmpty(txtDataset.Text),
-                                           Resources.Plugins.Azure.R.ErrorMissingDataset);
+                                           BelveNex.Resources.Plugins.Azure.R.ErrorMissingDataset);
             if (!txtDatasetValid) return;
 
             var credentialsValid = sessionCtrl.Validate();

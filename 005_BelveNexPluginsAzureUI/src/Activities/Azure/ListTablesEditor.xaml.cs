@@ -23,7 +23,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
         {
             args.IsValid = false;
 
-            if (!Validate(txtDataset, !string.IsNullOrEmpty(txtDataset.Text), Resources.Plugins.Azure.R.ErrorMissingDataset))
+            if (!Validate(txtDataset, !string.IsNullOrEmpty(txtDataset.Text), BelveNex.Resources.Plugins.Azure.R.ErrorMissingDataset))
                 return;
             if (!sessionCtrl.Validate())
                 return;

@@ -23,16 +23,16 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
         {
             args.IsValid = false;
 
-            if (!Validate(txtQueueName, !string.IsNullOrEmpty(txtQueueName.Text), Resources.Plugins.Azure.R.ErrorAzureMissingQueueName))
+            if (!Validate(txtQueueName, !string.IsNullOrEmpty(txtQueueName.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingQueueName))
                 return;
             if (rdbText.IsChecked == true)
             {
-                if (!Validate(txtContent, !string.IsNullOrEmpty(txtContent.Text), Resources.Plugins.Azure.R.ErrorAzureMissingMessageContents))
+                if (!Validate(txtContent, !string.IsNullOrEmpty(txtContent.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingMessageContents))
                     return;
             }
             else 
             {
-                if (!Validate(txtFile, !string.IsNullOrEmpty(txtFile.Text), Resources.Plugins.Azure.R.ErrorAzureMissingFile))
+                if (!Validate(txtFile, !string.IsNullOrEmpty(txtFile.Text), BelveNex.Resources.Plugins.Azure.R.ErrorAzureMissingFile))
                     return;
             }
             if (!sessionCtrl.Validate())

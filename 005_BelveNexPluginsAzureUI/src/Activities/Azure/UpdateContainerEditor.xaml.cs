@@ -84,7 +84,7 @@ namespace BelveNex.Plugins.Azure.UI.Activities.Azure
                 this.chbAccessLevel.IsChecked = true;
             else
                 this.chbAccessLevel.IsChecked = false;
-            var containerAccessType = parameters.GetEnum("ACCESSLEVEL", ContainerPublicAccessType.Off);
+            var containerAccessType = parameters.GetEnum("ACCESSLEVEL", ContainerPublicAccessType.Private);
             this.cmbPublicAccess.SelectedIndex = (int) containerAccessType;
             //MetaData
             if (args.PreviousActivity == null)
