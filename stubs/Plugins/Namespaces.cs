@@ -9,3 +9,10 @@ namespace BelveNex.Common.Models { }
 namespace BelveNex.PluginHelper { }
 namespace BelveNex.Core.Plugin { }
 namespace BelveNex.Core.Automation { }
+namespace BelveNex.Core.Plugin.Activities { }
+namespace BelveNex.Core.Plugin.Attributes { }
+namespace BelveNex.Core.Plugin.Metadata { }
+namespace BelveNex.Core.Automation.Plugin { }
+namespace BelveNex.Core.Automation.AC { }
+// Imported by three of the CRM plug-in's activities, which take nothing from it.
+namespace BelveNex.Plugins.Crm.Core.Dynamics { }

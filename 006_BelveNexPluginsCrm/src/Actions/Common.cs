@@ -15,6 +15,7 @@ namespace BelveNex.Plugins.Crm.Actions
         FileAlreadyExist = 28022,
         TimeOut= 28029,
         AutoDiscoveryFailed = 28052,
+        DestinationAttachmentAlreadyExist = 28053,
         CrmFailed = 31000
     }
 
