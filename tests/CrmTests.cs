@@ -190,6 +190,21 @@ namespace Tests
 			Assert.Equal(CrmErrors.CrmFailed, Fails(() => OnSession("enable_disable_audit", "AUDITENTITY='yes' ENTITY='invoice'")).Error);
 		}
 
+		[Fact]
+		public void BrowseListsEntitiesAndTheirAttributes()
+		{
+			var server = new BelveNex.Plugins.Crm.Constructs.ServerConstruct { ServerAddress = serverAddress, Protocol = HttpProtocol.Http, OrganizationName = "contoso", AutoDiscover = true };
+			using (var client = new DynamicsCrmClient(server))
+			{
+				Assert.Contains("contoso", client.Discover().OrganizationNames.Keys);
+				client.Connect();
+				Assert.Contains("account", client.GetAllMetadatas("").Select(item => item.Name));
+				var attributes = client.GetAllMetadatas("account");
+				Assert.Equal("Money", attributes.Single(item => item.Name == "revenue").Type);
+				Assert.Throws<System.ServiceModel.FaultException<OrganizationServiceFault>>(() => client.GetAllMetadatas("invoice"));
+			}
+		}
+
 		class Runtime : CrmRuntime
 		{
 			protected override void ExecuteStep(ExecuteArgs args)

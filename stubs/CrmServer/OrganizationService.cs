@@ -222,6 +222,12 @@ namespace BelveNex.Stubs.CrmServer
 				described.Results["EntityMetadata"] = Describe(describe.LogicalName);
 				return described;
 			}
+			if (request is RetrieveAllEntitiesRequest)
+			{
+				RetrieveAllEntitiesResponse all = new RetrieveAllEntitiesResponse();
+				all.Results["EntityMetadata"] = metadata.Keys.Select(Describe).ToArray();
+				return all;
+			}
 			UpdateEntityRequest change = request as UpdateEntityRequest;
 			if (change != null)
 			{

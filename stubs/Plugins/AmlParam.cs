@@ -131,6 +131,11 @@ namespace BelveNex.Plugins
 			element.Add(row);
 		}
 
+		public void AddObject<T>(T item)
+		{
+			AddObject((object)item);
+		}
+
 		public IEnumerable<T> GetObjects<T>() where T : new()
 		{
 			foreach (XElement row in element.Elements().Where(e => string.Equals(e.Name.LocalName, typeof(T).Name, StringComparison.OrdinalIgnoreCase)))

@@ -16,3 +16,11 @@ namespace BelveNex.Core.Automation.Plugin { }
 namespace BelveNex.Core.Automation.AC { }
 // Imported by three of the CRM plug-in's activities, which take nothing from it.
 namespace BelveNex.Plugins.Crm.Core.Dynamics { }
+namespace BelveNex.Plugins.Attributes { }
+namespace BelveNex.Plugins.Enums { }
+namespace BelveNex.Plugins.UI.Api { }
+namespace BelveNex.Plugins.UI.FileBrowser { }
+namespace BelveNex.Plugins.UI.Theme { }
+namespace BelveNex.Plugins.UI.WPF.Collections { }
+namespace BelveNex.Plugins.UI.WPF.Validation { }
+namespace TEAdmin { }

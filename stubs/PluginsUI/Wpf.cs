@@ -6,6 +6,16 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace BelveNex.Plugins.UI
+{
+	/// <summary>The host's commands that plug-in controls bind.</summary>
+	public static class Commands
+	{
+		public static readonly RoutedUICommand Delete = new RoutedUICommand("Delete", "Delete", typeof(Commands));
+	}
+}
 
 namespace BelveNex.Plugins.UI.WPF
 {
@@ -29,6 +39,9 @@ namespace BelveNex.Plugins.UI.WPF
 
 		/// <summary>The action whose step the pane edits.</summary>
 		public ActionInfo Action { get; set; }
+
+		/// <summary>The host's action editor window that shows the pane, owner of the pane's dialogs.</summary>
+		public Window ActionWindow { get; set; }
 
 		public string Encrypt(string text)
 		{
@@ -74,6 +87,44 @@ namespace BelveNex.Plugins.UI.WPF.Controls
 		}
 
 		public bool IsExpressionBuilderEnabled { get; set; } = true;
+
+		public static readonly RoutedEvent FileBrowserButtonClickedEvent = EventManager.RegisterRoutedEvent(
+			"FileBrowserButtonClicked", RoutingStrategy.Bubble, typeof(FileBrowserButtonClickedEventHandler), typeof(TextBox));
+
+		/// <summary>Raised by the box's browse button, for the editor to open its browser.</summary>
+		public event FileBrowserButtonClickedEventHandler FileBrowserButtonClicked
+		{
+			add { AddHandler(FileBrowserButtonClickedEvent, value); }
+			remove { RemoveHandler(FileBrowserButtonClickedEvent, value); }
+		}
+	}
+
+	public class FileBrowserButtonClickedEventArgs : RoutedEventArgs
+	{
+	}
+
+	public delegate void FileBrowserButtonClickedEventHandler(object sender, FileBrowserButtonClickedEventArgs args);
+
+	/// <summary>The hint a text box shows while empty.</summary>
+	public static class TextBoxService
+	{
+		public static readonly DependencyProperty PlaceholderProperty = DependencyProperty.RegisterAttached(
+			"Placeholder", typeof(string), typeof(TextBoxService));
+
+		public static string GetPlaceholder(DependencyObject box) { return (string)box.GetValue(PlaceholderProperty); }
+
+		public static void SetPlaceholder(DependencyObject box, string value) { box.SetValue(PlaceholderProperty, value); }
+	}
+
+	/// <summary>The hint a combo box shows while empty.</summary>
+	public static class ComboBoxService
+	{
+		public static readonly DependencyProperty PlaceholderProperty = DependencyProperty.RegisterAttached(
+			"Placeholder", typeof(string), typeof(ComboBoxService));
+
+		public static string GetPlaceholder(DependencyObject box) { return (string)box.GetValue(PlaceholderProperty); }
+
+		public static void SetPlaceholder(DependencyObject box, string value) { box.SetValue(PlaceholderProperty, value); }
 	}
 
 	/// <summary>A password box (WPF's own is sealed).</summary>
@@ -95,6 +146,16 @@ namespace BelveNex.Plugins.UI.WPF.Controls
 
 	public class ComboBox : System.Windows.Controls.ComboBox
 	{
+		public bool IsExpressionBuilderEnabled { get; set; } = true;
+
+		/// <summary>The selection's change as the old and the new item.</summary>
+		public new event RoutedPropertyChangedEventHandler<object> SelectionChanged;
+
+		protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+		{
+			base.OnSelectionChanged(e);
+			SelectionChanged?.Invoke(this, new RoutedPropertyChangedEventArgs<object>(e.RemovedItems.Count > 0 ? e.RemovedItems[0] : null, SelectedItem));
+		}
 	}
 
 	/// <summary>A date and time given as an expression.</summary>

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the WPF Toolkit's data grid columns (assembly WPFToolkit), which no registry serves:
- * the two column types the plug-ins' grids declare, as WPF 4's own columns.
+ * the column, cell and part types the plug-ins' grids declare, as WPF 4's own.
  */
 using System.Windows.Markup;
 
@@ -13,6 +13,25 @@ namespace Microsoft.Windows.Controls
 	}
 
 	public class DataGridComboBoxColumn : System.Windows.Controls.DataGridComboBoxColumn
+	{
+	}
+
+	public class DataGridCell : System.Windows.Controls.DataGridCell
+	{
+	}
+}
+
+namespace Microsoft.Windows.Controls.Primitives
+{
+	public class DataGridRowHeader : System.Windows.Controls.Primitives.DataGridRowHeader
+	{
+	}
+
+	public class DataGridColumnHeadersPresenter : System.Windows.Controls.Primitives.DataGridColumnHeadersPresenter
+	{
+	}
+
+	public class DataGridRowsPresenter : System.Windows.Controls.Primitives.DataGridRowsPresenter
 	{
 	}
 }

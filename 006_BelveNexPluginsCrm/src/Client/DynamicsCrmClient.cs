@@ -287,10 +287,16 @@ namespace BelveNex.Plugins.Crm.Client
         }
 
         /// <summary>
-        /// The attributes of an entity: name, type and display name.
+        /// The attributes of an entity: name, type and display name; without an entity, the
+        /// server's entities.
         /// </summary>
         public override List<ItemConstruct> GetAllMetadatas(string entityLogicalName)
         {
+            if (string.IsNullOrEmpty(entityLogicalName))
+            {
+                var all = (RetrieveAllEntitiesResponse)serviceProxy.Execute(new RetrieveAllEntitiesRequest { EntityFilters = EntityFilters.Entity });
+                return all.EntityMetadata.Select(entity => new ItemConstruct { Name = entity.LogicalName, Type = "entity", Description = string.Empty }).ToList();
+            }
             var found = (RetrieveEntityResponse)serviceProxy.Execute(new RetrieveEntityRequest { LogicalName = entityLogicalName, EntityFilters = EntityFilters.Attributes });
             return found.EntityMetadata.Attributes.Select(attribute => new ItemConstruct
             {

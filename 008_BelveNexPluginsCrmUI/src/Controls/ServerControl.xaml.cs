@@ -73,18 +73,18 @@ namespace BelveNex.Plugins.Crm.UI.Controls
 
         public void Load(AmlParam p)
         {
-            var provider = p.GetEnum("PROVIDER", Actions.Provider.OnPremise);
+            var provider = p.GetEnum("PROVIDER", Actions.Provider.Custom);
             cmbProvider.SelectedIndex = (int)provider;
 
-            var protocol = p.GetEnum("PROTOCOL", Actions.HttpProtocol.Auto);
-            cmbHttpProtocol.SelectedIndex = (int)protocol;
+            // The items are Auto (no PROTOCOL, which the runtime reads as HTTP), HTTP and HTTPS.
+            cmbHttpProtocol.SelectedIndex = !p.Has("PROTOCOL") ? 0 : p.GetEnum("PROTOCOL", Actions.HttpProtocol.Http) == Actions.HttpProtocol.Http ? 1 : 2;
 
             cmbSession.Text = Editor.Action.GetSessionName(p);
             cmbAuthType.Text = p.GetString("AUTHTYPE", "LiveId");
             txtTimeout.Text = p.GetString("TIMOUT", "120");
             txtProxyPort.Text = p.GetString("PROXYPORT", "808");
 
-            if (provider == Actions.Provider.OnPremise)
+            if (provider == Actions.Provider.Custom)
             {
                 txtName.Text = p.GetString("SITENAME");
                 txtNotes.Text = p.GetString("NOTES");
@@ -103,7 +103,7 @@ namespace BelveNex.Plugins.Crm.UI.Controls
                 //Proxy
                 var type = p.GetEnum("PROXYTYPE", ProxyType.Default);
                 cmbProxyType.SelectedIndex = (int)type;
-                if (type == ProxyType.Custom)
+                if (type == ProxyType.Http)
                 {
                     txtProxyServer.Text = p.GetString("PROXYSERVER");
                     if (p.Has("PROXYUSERNAME") && p.Has("PROXYPASSWORD"))
@@ -122,7 +122,7 @@ namespace BelveNex.Plugins.Crm.UI.Controls
         public void Save(AmlParam p)
         {
             var provider = (Actions.Provider)cmbProvider.SelectedIndex;
-            if (provider == Actions.Provider.OnPremise)
+            if (provider == Actions.Provider.Custom)
             {
                 if (BrowserMode)
                 {
@@ -133,10 +133,9 @@ namespace BelveNex.Plugins.Crm.UI.Controls
                     }
                 }
                 //Protocal
-                var protocol = (Actions.HttpProtocol)cmbHttpProtocol.SelectedIndex;
-                if (protocol != Actions.HttpProtocol.Auto)
+                if (cmbHttpProtocol.SelectedIndex != 0)
                 {
-                    p.Set("PROTOCOL", protocol);
+                    p.Set("PROTOCOL", cmbHttpProtocol.SelectedIndex == 1 ? Actions.HttpProtocol.Http : Actions.HttpProtocol.Https);
                 }
                 //Server
                 p.Set("SERVER", txtServer.Text);
@@ -172,7 +171,7 @@ namespace BelveNex.Plugins.Crm.UI.Controls
                 if (type != ProxyType.Default)
                 {
                     p.Set("PROXYTYPE", type);
-                    if (type == ProxyType.Custom)
+                    if (type == ProxyType.Http)
                     {
                         p.Set("PROXYSERVER", txtProxyServer.Text);
                         if (!string.IsNullOrWhiteSpace(txtProxyPort.Text) && txtProxyPort.Text.ToLower() != "808")
@@ -189,7 +188,7 @@ namespace BelveNex.Plugins.Crm.UI.Controls
             }
             else
             {
-                p.Set("PROVIDER", Actions.Provider.SavedSession);
+                p.Set("PROVIDER", Actions.Provider.Session_Based);
                 Editor.Action.SetSessionName(p, cmbSession.Text);
             }
         }
@@ -197,7 +196,7 @@ namespace BelveNex.Plugins.Crm.UI.Controls
         public bool Validate()
         {
             var provider = (Actions.Provider)cmbProvider.SelectedIndex;
-            if (provider == Actions.Provider.OnPremise)
+            if (provider == Actions.Provider.Custom)
             {
                 if (BrowserMode)
                 {
@@ -248,7 +247,7 @@ namespace BelveNex.Plugins.Crm.UI.Controls
                 Mouse.OverrideCursor = Cursors.Wait;
 
                 var server = new ServerConstruct();
-                server.Protocol = (Actions.HttpProtocol)cmbHttpProtocol.SelectedIndex;
+                server.Protocol = cmbHttpProtocol.SelectedIndex == 2 ? Actions.HttpProtocol.Https : Actions.HttpProtocol.Http;
                 server.ServerAddress = txtServer.Text;
                 server.Username = txtUsername.Text;
                 server.Password = txtPassword.Password;
@@ -258,7 +257,8 @@ namespace BelveNex.Plugins.Crm.UI.Controls
                 server.AutoDiscover = true;
 
                 var timeout = 120;
-                int.TryParse(txtTimeout.Text, out timeout);
+                if (!int.TryParse(txtTimeout.Text, out timeout))
+                    timeout = 120;
                 server.Timeout = timeout;
 
                 DiscoverCrmConstruct result = null;
@@ -376,7 +376,7 @@ namespace BelveNex.Plugins.Crm.UI.Controls
 
             //Server
             ServerConstruct server = new ServerConstruct();
-            server.Protocol = (Actions.HttpProtocol)cmbHttpProtocol.SelectedIndex;
+            server.Protocol = cmbHttpProtocol.SelectedIndex == 2 ? Actions.HttpProtocol.Https : Actions.HttpProtocol.Http;
             server.ServerAddress = txtServer.Text;
             server.Username = txtUsername.Text;
             server.Password = txtPassword.Password;
@@ -401,7 +401,7 @@ namespace BelveNex.Plugins.Crm.UI.Controls
             ProxyConstruct proxy = new ProxyConstruct();
             //Proxy
             proxy.Type = (Actions.ProxyType)cmbProxyType.SelectedIndex;
-            if (proxy.Type == ProxyType.Custom)
+            if (proxy.Type == ProxyType.Http)
             {
                 proxy.Server = txtProxyServer.Text;
                 proxy.Port = Convert.ToInt32(txtProxyPort.Text);

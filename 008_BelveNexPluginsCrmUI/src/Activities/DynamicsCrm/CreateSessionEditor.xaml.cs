@@ -125,10 +125,10 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
             // Local parameter to make coding easier.
 
             var newParams = args.Parameters;
-            // SelectedIndex is cast straight to HttpProtocol, so the item order in cmbHttpProtocol
-            // must match the enum; HTTP is not stored and comes back as the load default.
-            var httpProtocol = (HttpProtocol)cmbHttpProtocol.SelectedIndex;
-            if (httpProtocol != HttpProtocol.HTTP)
+            // The items are HTTP then HTTPS, the reverse of HttpProtocol's order, so they are mapped
+            // by meaning; HTTP is not stored and comes back as the load default.
+            var httpProtocol = cmbHttpProtocol.SelectedIndex == 0 ? HttpProtocol.Http : HttpProtocol.Https;
+            if (httpProtocol != HttpProtocol.Http)
             {
                 newParams.Set("PROTOCOL",  httpProtocol);
             }
@@ -167,13 +167,13 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
                 newParams.Set("TIMOUT", txtTimeout.Text);
             }
          
-            // As with the protocol, the proxy combo index is cast to ProxyType; NoProxy writes
-            // nothing at all.
-            var proxyType = (ProxyType)cmbProxyType.SelectedIndex;
-            if (proxyType != ProxyType.NoProxy)
+            // As with the protocol, the proxy items are mapped by meaning; No Proxy writes nothing
+            // at all, which the runtime reads as the default proxy, and the client changes neither.
+            var proxyType = cmbProxyType.SelectedIndex == 0 ? ProxyType.None : cmbProxyType.SelectedIndex == 1 ? ProxyType.Default : ProxyType.Http;
+            if (proxyType != ProxyType.None)
             {
                 newParams.Set("PROXYTYPE",  proxyType);
-                if (proxyType == ProxyType.ManualProxy)
+                if (proxyType == ProxyType.Http)
                 {
                     newParams.Set("PROXYSERVER", txtProxyServer.Text);
                     // Port 808 is left out for the same reason as the timeout, since loading
@@ -209,8 +209,8 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 
             // Missing keys fall back to the same values the save handler omits, so a step saved
             // with defaults reloads with the same selections.
-            var httpProtocol = currentParams.GetEnum("PROTOCOL", HttpProtocol.HTTP);
-            cmbHttpProtocol.SelectedIndex = (int)httpProtocol;
+            var httpProtocol = currentParams.GetEnum("PROTOCOL", HttpProtocol.Http);
+            cmbHttpProtocol.SelectedIndex = httpProtocol == HttpProtocol.Http ? 0 : 1;
 
             txtServer.Text = currentParams.GetString("SERVER");
             txtUsername.Text = currentParams.GetString("USERNAME");
@@ -236,9 +236,11 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
             // chosen.
             txtProxyPort.Text = currentParams.GetString("PROXYPORT", "808");
 
-            var proxyType = currentParams.GetEnum("PROXYTYPE", ProxyType.NoProxy);
-            cmbProxyType.SelectedIndex = (int)proxyType;
-            if (proxyType == ProxyType.ManualProxy)
+            // The items are No Proxy, Internet Explorer Settings (the process's default) and Manual
+            // Settings, mapped by meaning onto ProxyType's None, Default and Http.
+            var proxyType = currentParams.GetEnum("PROXYTYPE", ProxyType.None);
+            cmbProxyType.SelectedIndex = proxyType == ProxyType.None ? 0 : proxyType == ProxyType.Default ? 1 : 2;
+            if (proxyType == ProxyType.Http)
             {
                 txtProxyServer.Text = currentParams.GetString("PROXYSERVER");
                 // Proxy authentication is shown as on only when both the username and the password
@@ -283,7 +285,7 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
                     var serverConstruct = new ServerConstruct();
 
 
-                    serverConstruct.Protocol = (HttpProtocol)cmbHttpProtocol.SelectedIndex;
+                    serverConstruct.Protocol = cmbHttpProtocol.SelectedIndex == 0 ? HttpProtocol.Http : HttpProtocol.Https;
                     serverConstruct.ServerAddress = txtServer.Text;
                     serverConstruct.Username = txtUsername.Text;
                     serverConstruct.Password = txtPassword.Password;

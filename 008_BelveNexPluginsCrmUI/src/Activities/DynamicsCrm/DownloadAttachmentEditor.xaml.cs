@@ -14,7 +14,7 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 
 	using BelveNex.Plugins.Crm.Activities.DynamicsCrm;
 	using BelveNex.Plugins.Crm.UI.Controls;
-	using Resources = BelveNex.Resources.Plugins.Crm.R;
+	using R = BelveNex.Resources.Plugins.Crm.R;
 
 	/// <summary>
 	/// Interaction logic for DownloadAttachmentEditor.xaml
@@ -36,10 +36,10 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 			args.IsValid = false;
 
 			
-			if (!this.Validate(this.txtEntityId, !String.IsNullOrEmpty(this.txtEntityId.Text), Resources.ErrorMissingEntityId))
+			if (!this.Validate(this.txtEntityId, !String.IsNullOrEmpty(this.txtEntityId.Text), R.ErrorMissingEntityId))
 				return;
 
-			if (!this.Validate(this.txtDestination, !String.IsNullOrEmpty(this.txtDestination.Text), Resources.ErrorMissingDestination))
+			if (!this.Validate(this.txtDestination, !String.IsNullOrEmpty(this.txtDestination.Text), R.ErrorMissingDestination))
 				return;
 
 

@@ -30,7 +30,7 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 			if (!this.Validate(this.txtEntityLogicalName, !String.IsNullOrEmpty(this.txtEntityLogicalName.Text), R.ErrorMissingEntityLogicalName)) return;
 
 			QueryType queryType = (QueryType)this.cmbQueryType.SelectedIndex;
-			if (queryType == QueryType.Columns)
+			if (queryType == QueryType.Expression)
 			{
 				if (this.rdbSpecifiedColumns.IsChecked == true)
 				{
@@ -52,7 +52,7 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 			p.Set("ENTITY", this.txtEntityLogicalName.Text);
 			
 			QueryType queryType = (QueryType)this.cmbQueryType.SelectedIndex;
-			if (queryType == QueryType.Columns)
+			if (queryType == QueryType.Expression)
 			{
 				if (this.rdbSpecifiedColumns.IsChecked == true)
 				{
@@ -75,12 +75,12 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 			String query = p.GetString("QUERY");
 			if (!String.IsNullOrEmpty(query))
 			{
-				this.cmbQueryType.SelectedIndex = (int)QueryType.Query;
+				this.cmbQueryType.SelectedIndex = (int)QueryType.FetchXml;
 				this.txtQuery.Text = query;
 			}
 			else
 			{
-				this.cmbQueryType.SelectedIndex = (int)QueryType.Columns;
+				this.cmbQueryType.SelectedIndex = (int)QueryType.Expression;
 				if (p.Has("COLUMNS"))
 				{
 					this.rdbSpecifiedColumns.IsChecked = true;

@@ -13,7 +13,7 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 
 	using BelveNex.Plugins.Crm.Activities.DynamicsCrm;
 	using BelveNex.Plugins.Crm.UI.Controls;
-	using Resources = BelveNex.Resources.Plugins.Crm.R;
+	using R = BelveNex.Resources.Plugins.Crm.R;
 
 	/// <summary>
 	/// Interaction logic for StartWorkflowEditor.xaml
@@ -34,13 +34,13 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 		{
 			args.IsValid = false;
 
-			if (!this.Validate(this.txtWorfklowId, !String.IsNullOrEmpty(this.txtWorfklowId.Text), Resources.ErrorMissingWorkflowId))
+			if (!this.Validate(this.txtWorfklowId, !String.IsNullOrEmpty(this.txtWorfklowId.Text), R.ErrorMissingWorkflowId))
 				return;
 
-			if (!this.Validate(this.txtEntityId, !String.IsNullOrEmpty(this.txtEntityId.Text), Resources.ErrorMissingEntityId))
+			if (!this.Validate(this.txtEntityId, !String.IsNullOrEmpty(this.txtEntityId.Text), R.ErrorMissingEntityId))
 				return;
 
-			if (!this.Validate(this.cmbResultVar, !String.IsNullOrEmpty(this.cmbResultVar.Text), Resources.ErrorMissingResultVariable))
+			if (!this.Validate(this.cmbResultVar, !String.IsNullOrEmpty(this.cmbResultVar.Text), R.ErrorMissingResultVariable))
 				return;
 
 			if (!this.serverControl.Validate())

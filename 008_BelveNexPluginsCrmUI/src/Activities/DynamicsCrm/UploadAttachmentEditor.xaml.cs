@@ -14,7 +14,7 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 
 	using BelveNex.Plugins.Crm.Activities.DynamicsCrm;
 	using BelveNex.Plugins.Crm.UI.Controls;
-	using Resources = BelveNex.Resources.Plugins.Crm.R;
+	using R = BelveNex.Resources.Plugins.Crm.R;
 
 	/// <summary>
 	/// Interaction logic for UploadAttachmentEditor.xaml
@@ -36,16 +36,16 @@ namespace BelveNex.Plugins.Crm.UI.Activities.DynamicsCrm
 		{
 			args.IsValid = false;
 
-			if (!this.Validate(this.txtAttachment, !String.IsNullOrEmpty(this.txtAttachment.Text), Resources.ErrorMissingAttachment))
+			if (!this.Validate(this.txtAttachment, !String.IsNullOrEmpty(this.txtAttachment.Text), R.ErrorMissingAttachment))
 				return;
 
-			if (!this.Validate(this.txtEntityLogicalName, !String.IsNullOrEmpty(this.txtEntityLogicalName.Text), Resources.ErrorMissingEntityLogicalName))
+			if (!this.Validate(this.txtEntityLogicalName, !String.IsNullOrEmpty(this.txtEntityLogicalName.Text), R.ErrorMissingEntityLogicalName))
 				return;
 
-			if (!this.Validate(this.txtEntityId, !String.IsNullOrEmpty(this.txtEntityId.Text), Resources.ErrorMissingEntityId))
+			if (!this.Validate(this.txtEntityId, !String.IsNullOrEmpty(this.txtEntityId.Text), R.ErrorMissingEntityId))
 				return;
 
-			if (!this.Validate(this.cmbResultVar, !String.IsNullOrEmpty(this.cmbResultVar.Text), Resources.ErrorMissingResultVariable))
+			if (!this.Validate(this.cmbResultVar, !String.IsNullOrEmpty(this.cmbResultVar.Text), R.ErrorMissingResultVariable))
 				return;
 
 
