@@ -277,7 +277,7 @@ namespace BelveNex.Plugins.Multimedia.UI.Activities.Multimedia
             cmbCDTrack.SelectedIndex = 0;
         }
 
-        private void cmbCDTrack_DropDownOpened(object sender, RoutedEventArgs e)
+        private void cmbCDTrack_DropDownOpened(object sender, EventArgs e)
         {
             ReloadServiceList();
         }

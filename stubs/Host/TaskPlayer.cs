@@ -26,7 +26,7 @@ namespace BelveNex.Host
 		/// <summary>Loads the plug-ins in the given assemblies.</summary>
 		public TaskPlayer(IEnumerable<Assembly> plugins)
 		{
-			List<Type> types = plugins.SelectMany(a => a.GetTypes()).Where(t => !t.IsAbstract).ToList();
+			List<Type> types = plugins.SelectMany(LoadableTypes).Where(t => !t.IsAbstract).ToList();
 			foreach (Type t in types.Where(t => typeof(ActionInfo).IsAssignableFrom(t) && t.GetCustomAttribute<ActionAttribute>() != null))
 			{
 				ActionInfo action = (ActionInfo)Activator.CreateInstance(t);
@@ -46,6 +46,36 @@ namespace BelveNex.Host
 				ActivityRuntimeAttribute attribute = t.GetCustomAttribute<ActivityRuntimeAttribute>();
 				if (attribute != null)
 					runtimes[attribute.Executes] = t;
+			}
+		}
+
+		/// <summary>
+		/// The types of a plug-in assembly; where it also holds WPF editors, which don't load
+		/// here, the others.
+		/// </summary>
+		static IEnumerable<Type> LoadableTypes(Assembly assembly)
+		{
+			Type[] types;
+			try
+			{
+				types = assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				types = e.Types;
+			}
+			return types.Where(t => t != null && Loads(t));
+		}
+
+		static bool Loads(Type type)
+		{
+			try
+			{
+				return typeof(object).IsAssignableFrom(type);
+			}
+			catch (TypeLoadException)
+			{
+				return false;
 			}
 		}
 
