@@ -11,8 +11,9 @@ namespace Examples
 			{
 				case "regex": return RegexExample.Run(args);
 				case "events": return TaskEventsExample.Run(args);
+				case "accessibility": return AccessibilityExample.Run(args);
 			}
-			Console.Error.WriteLine("usage: Examples.exe regex PATTERN INPUT [REPLACEMENT] | events");
+			Console.Error.WriteLine("usage: Examples.exe regex PATTERN INPUT [REPLACEMENT] | events | accessibility");
 			return 2;
 		}
 	}

@@ -429,7 +429,7 @@ namespace BelveNex.Accessibility.Active
             get
             {
                 return AANode.Create((AAWindow)Window,
-                    ChildId == API.CHILDID_SELF ? IAcc.accParent : IAcc);
+                    ChildId == API.CHILDID_SELF ? (global::Accessibility.IAccessible)IAcc.accParent : IAcc);
             }
         }
 
