@@ -14,8 +14,6 @@ namespace BelveNex.Core.Plugin.Attributes { }
 namespace BelveNex.Core.Plugin.Metadata { }
 namespace BelveNex.Core.Automation.Plugin { }
 namespace BelveNex.Core.Automation.AC { }
-// Imported by three of the CRM plug-in's activities, which take nothing from it.
-namespace BelveNex.Plugins.Crm.Core.Dynamics { }
 namespace BelveNex.Plugins.Attributes { }
 namespace BelveNex.Plugins.Enums { }
 namespace BelveNex.Plugins.UI.Api { }

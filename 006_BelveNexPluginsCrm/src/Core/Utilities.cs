@@ -37,3 +37,6 @@ namespace BelveNex.Plugins.Crm.Core
         }
     }
 }
+
+// Imported by three of the activities, which take nothing from it.
+namespace BelveNex.Plugins.Crm.Core.Dynamics { }

@@ -208,7 +208,7 @@ namespace Belvenex.Plugins.AzureStorage.Client
                 }
                 resultDataset.Rows.Add(resultDataset.CreateRow(
                     blob.Name, blob.Uri, blob.Properties.Length, blob.Properties.ContentType, blob.Properties.LastModifiedUtc,
-                    blob.SnapshotTime.HasValue ? TimeText(blob.SnapshotTime) : string.Empty, MetadataText(blob.Metadata)));
+                    TimeText(blob.SnapshotTime), MetadataText(blob.Metadata)));
             }
             return resultDataset;
         }

@@ -60,7 +60,7 @@ namespace Belvenex.Plugins.AzureStorage.Client
         /// </summary>
         internal static CloudStorageAccount CreateStorageAccount(Belvenex.Plugins.AzureStorage.Constructs.AzureStorgeConfigConstruct config)
         {
-            // The account name and access key sign every request made by the client built below.
+            // The account name and access key sign every request made by the clients built on it.
             StorageCredentialsAccountAndKey credentials = new StorageCredentialsAccountAndKey(config.AccountName, config.AccessKeyID);
             CloudStorageAccount cloudStorageAccount;
             bool useHttps;
