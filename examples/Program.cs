@@ -12,8 +12,9 @@ namespace Examples
 				case "regex": return RegexExample.Run(args);
 				case "events": return TaskEventsExample.Run(args);
 				case "accessibility": return AccessibilityExample.Run(args);
+				case "sharepoint": return SharePointExample.Run(args);
 			}
-			Console.Error.WriteLine("usage: Examples.exe regex PATTERN INPUT [REPLACEMENT] | events | accessibility");
+			Console.Error.WriteLine("usage: Examples.exe regex PATTERN INPUT [REPLACEMENT] | events | accessibility | sharepoint [URL]");
 			return 2;
 		}
 	}

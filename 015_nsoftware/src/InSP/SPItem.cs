@@ -1,10 +1,10 @@
 namespace nsoftware.InSP {
   using nsoftware.core;
   using System;
-  using IDescriptiveProps = nsoftware.core.ibr30as;
+  using IDescriptiveProps = nsoftware.core.IDescriptiveProps;
   using CoreException = nsoftware.core.ibr30b6;
   using ItemData = nsoftware.core.ibr30b7;
-  using Wrapper = nsoftware.core.ibr30a7;
+  using Wrapper = nsoftware.core.IBDotNetWrap;
   using IBIPEnumerator = nsoftware.core.ibr30ed;
   using ObjectList = nsoftware.core.j2cs.ibr30b;
 

@@ -1,7 +1,7 @@
 namespace nsoftware.InSP {
   using nsoftware.core;
   using System;
-  using IDescriptiveProps = nsoftware.core.ibr30as;
+  using IDescriptiveProps = nsoftware.core.IDescriptiveProps;
   using CoreException = nsoftware.core.ibr30b6;
   using PropertyData = nsoftware.core.ibr30f2;
 

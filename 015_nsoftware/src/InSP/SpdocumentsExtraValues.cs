@@ -71,14 +71,6 @@ namespace nsoftware.InSP
 
     }
 
-    public class SplistErrorEventArgs : EventArgs
-    {
-        public int ErrorCode { get {return _ErrorCode;} }
-        internal int _ErrorCode = 0;
-        public String Description { get {return _Description;} }
-        internal String _Description = null;
-
-    }
 
     public class SplistItemEventArgs : EventArgs
     {
@@ -92,27 +84,5 @@ namespace nsoftware.InSP
         internal String _Created = null;
     }
 
-    public class SplistSSLServerAuthenticationEventArgs : EventArgs
-    {
-        public byte[] CertEncodedB { get {return _CertEncodedB;} }
-        internal byte[] _CertEncodedB = null;
-        public String CertEncoded { get {return nsoftware.core.j2cs.ibr30d.a(CertEncodedB);} }
-        public String CertSubject { get {return _CertSubject;} }
-        internal String _CertSubject = null;
-        public String CertIssuer { get {return _CertIssuer;} }
-        internal String _CertIssuer = null;
-        public String Status { get {return _Status;} }
-        internal String _Status = null;
-        public bool Accept { get {return _Accept;} set {_Accept = value;} }
-        internal bool _Accept = false;
 
-    }
-
-    public class SplistSSLStatusEventArgs : EventArgs
-    {
-        public String Message { get {return _Message;} }
-        internal String _Message = null;
-
-
-    }
 }

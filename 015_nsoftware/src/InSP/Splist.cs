@@ -83,7 +83,7 @@ namespace nsoftware.InSP {
     [DefaultEvent("OnSSLStatus")]
     [LicenseProviderAttribute(typeof(SplistExtraValues))]
     public class Splist : Component, nsoftware.core.ibr30bo {
-        internal nsoftware.core.ibr30cv obj;
+        internal nsoftware.core.ibr30br obj;
         public delegate void OnErrorHandler(object sender, SplistErrorEventArgs e);
         public delegate void OnSSLServerAuthenticationHandler(object sender, SplistSSLServerAuthenticationEventArgs e);
         public delegate void OnSSLStatusHandler(object sender, SplistSSLStatusEventArgs e);
@@ -108,19 +108,10 @@ namespace nsoftware.InSP {
                 container.Add(this);
 
             try {
-                obj = new nsoftware.core.ibr30cv(this, this);
+                obj = new nsoftware.core.ibr30br(this, this);
                 obj.l(4);
-                obj.e(true);
-                obj.c(true);
-                obj.m("");
-                obj.d((long) 100);
-                obj.d((long) 1);
-                obj.d((long) 2);
-                obj.d((long) 2);
-                obj.d(false);
-                obj.d((long) 0);
-                obj.a((long) 60000);
-                obj.d(true);
+                obj.l("");
+                obj.an(60);
                 obj.j("");
                 obj.k("");
             } catch (nsoftware.core.ibr30b6 e) {
@@ -407,24 +398,14 @@ namespace nsoftware.InSP {
             return (this.Firewall != null);
         }
 
-        [Category("SPList")]
-        [Description("A collection of list columns.")]
-        [Browsable(true)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public SPPropertyList ListColumns { 
-            get
-            {
-                return new SPPropertyList(obj.i4(), false);
-            }
-        }
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("A collection of list items.")]
         [Category("SPList")]
-        public SPParamList ListItems { 
+        public SPItemList ListItems { 
             get
             {
-                return new SPParamList(obj.i5(), true);
+                return new SPItemList(obj.c(), false);
             }
         }
 
@@ -437,20 +418,10 @@ namespace nsoftware.InSP {
         {
             get
             {
-                return obj.i7();
+                return obj.d();
             }
         }
 
-        [Browsable(true)]
-        [Description("A collection of result properties.")]
-        [Category("SPList")]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        public SPPropertyList ResultProperties { 
-            get
-            {
-                return new SPPropertyList(obj.p(), false);
-            }
-        }
         [Category("SPList")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("A set of properties related to proxy access.")]
@@ -481,18 +452,6 @@ namespace nsoftware.InSP {
             return (this.Proxy != null);
         }
 
-        [Description("The reason for the last status.")]
-        [Category("SPList")]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        [Browsable(true)]
-        [ReadOnly(true)]
-        public string StatusCode
-        {
-            get
-            {
-                return obj.x();
-            }
-        }
 
         [Editor(typeof(CertificateUITypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -599,19 +558,6 @@ namespace nsoftware.InSP {
             }
         }
 
-        [Category("SPList")]
-        [DefaultValue(false)]
-        [Browsable(true)]
-        [Description("List view was elided by configuration settings.")]
-        [ReadOnly(true)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public bool ElidedList
-        {
-            get
-            {
-                return obj.a5();
-            }
-        }
         [Description("The current status of the component.")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [ReadOnly(true)]
@@ -650,53 +596,7 @@ namespace nsoftware.InSP {
             }
         }
 
-        [DefaultValue(true)]
-        [Browsable(true)]
-        [Description("Whether or not to include encodings in property grid.")]
-        [Category("SPList")]
-        public bool ShowEncodings
-        {
-            get
-            {
-                return obj.e();
-            }
-            set
-            {
-                try
-                {
-                    obj.c(value);
-                    
-                }
-                catch (ibr30b6 e)
-                {
-                    throw new InSPSplistException(e);
-                }
-            }
-        }
 
-        [Description("The SharePoint version.")]
-        [DefaultValue(SplistSharePointVersions.spvWSS2007)]
-        [Category("SPList")]
-        [Browsable(true)]
-        public SplistSharePointVersions SharePointVersion
-        {
-            get
-            {
-                return (SplistSharePointVersions) obj.j();
-            }
-            set
-            {
-                try
-                {
-                    obj.g((int)value);
-                    
-                }
-                catch (ibr30b6 e)
-                {
-                    throw new InSPSplistException(e);
-                }
-            }
-        }
         [Category("SPList")]
         [Browsable(true)]
         [Description("A timeout for the component.")]
@@ -800,17 +700,6 @@ namespace nsoftware.InSP {
                 throw new InSPSplistException(ex);
             }
         }
-        public string GetStatus() {
-            if (!this.rtk_pass) {
-                ibr30gi.a(14, typeof(Splist), this.rtk);
-                this.rtk_pass = true;
-            }
-            try {
-                return obj.k();
-            } catch (ibr30b6 ex) {
-                throw new InSPSplistException(ex);
-            }
-        }
         public void Interrupt() {
             if (!this.rtk_pass) {
                 ibr30gi.a(14, typeof(Splist), this.rtk);
@@ -833,24 +722,13 @@ namespace nsoftware.InSP {
                 throw new InSPSplistException(ex);
             }
         }
-        public void ResultItem(int resultIndex) {
-            if (!this.rtk_pass) {
-                ibr30gi.a(14, typeof(Splist), this.rtk);
-                this.rtk_pass = true;
-            }
-            try {
-                obj.e(resultIndex);
-            } catch (ibr30b6 ex) {
-                throw new InSPSplistException(ex);
-            }
-        }
         public void Start(string listName, int itemCount) {
             if (!this.rtk_pass) {
                 ibr30gi.a(14, typeof(Splist), this.rtk);
                 this.rtk_pass = true;
             }
             try {
-                obj.a(listName, itemCount);
+                obj.f(listName); obj.ax("RowLimit=" + itemCount); obj.g();
             } catch (ibr30b6 ex) {
                 throw new InSPSplistException(ex);
             }

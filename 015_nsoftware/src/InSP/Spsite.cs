@@ -4,6 +4,18 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using nsoftware.core;
+using SpsiteCore = nsoftware.core.ibr30dv;
+using CoreException = nsoftware.core.ibr30b6;
+using ComponentBase = nsoftware.core.ibr30hn;
+using SslClientBase = nsoftware.core.ibr30dq;
+using EventPump = nsoftware.core.ibr30f6;
+using LicenseUtil = nsoftware.core.ibr30gi;
+using RuntimeLicenseContext = nsoftware.core.ibr30fb;
+using IibSysInternal = nsoftware.core.ibr30bd;
+using ISslClientEvents = nsoftware.core.ibr30bb;
+using CoreFirewall = nsoftware.core.ibr30d2;
+using CoreProxy = nsoftware.core.ibr30c9;
+using CoreCertificate = nsoftware.core.ibr30f;
 
 
 
@@ -119,19 +131,19 @@ namespace nsoftware.InSP {
 				container.Add(this);
 			try {
 				this.obj = new SpsiteCore(this, this);
-				this.obj.SetAuthScheme(4);
-				this.obj.SetPassword("");
-				this.obj.SetTimeout(60);
-				this.obj.SetURL("");
-				this.obj.SetUser("");
+				this.obj.l(4);
+				this.obj.l("");
+				this.obj.an(60);
+				this.obj.j("");
+				this.obj.k("");
 			}catch(CoreException ibexception){
 			}
-			if (ComponentBase.IsLicenseCached()) {
+			if (ComponentBase.a()) {
 				// license key already in cache
 				rtk_pass = true;
 			}else if(rtk != null){
 				this.rtk = rtk;
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}else if(GetHttpContext() != null && LicenseManager.CurrentContext.UsageMode == LicenseUsageMode.Runtime) {
 				lock(typeof(LicenseManager)) {
@@ -173,7 +185,7 @@ namespace nsoftware.InSP {
 				if (rtk != null && rtk.Length > 0) return rtk;
 				try {
 					int licErr = 0;
-					rtk = LicenseUtil.GetRuntimeKey(12, typeof(Spsite), ref licErr);
+					rtk = LicenseUtil.a(12, typeof(Spsite), ref licErr);
 				}
 				catch(Exception ex) { }
 				return rtk == null ? "" : rtk;
@@ -328,12 +340,12 @@ namespace nsoftware.InSP {
 		[Description("Gets or sets an object that can be used to synchronize access to this component.")]
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public object SyncRoot { get { return obj.GetSyncRoot(); }  set { ((ComponentBase)obj).SetSyncRoot(value); } }
+		public object SyncRoot { get { return obj.c5(); }  set { ((ComponentBase)obj).f(value); } }
 		
 		/// <summary>
 		///   Raises the OnColumn event.
 		/// </summary>
-		void IibSysInternal.FireColumn(string columnType, string name, string displayName, bool isRequired, string columnName){
+		void IibSysInternal.a(string columnType, string name, string displayName, bool isRequired, string columnName){
 			if (this.onColumn!=null){
 				SpsiteColumnEventArgs e = new SpsiteColumnEventArgs();
 				e._ColumnType = columnType;
@@ -348,7 +360,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onColumn, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -359,10 +371,10 @@ namespace nsoftware.InSP {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
 					if (this.onError != null) {
 						SpsiteErrorEventArgs ee = new SpsiteErrorEventArgs();
-						ee._ErrorCode = ibex.GetCode(); ee._Description = ibex.GetMessage();
+						ee._ErrorCode = ibex.a(); ee._Description = ibex.b();
 						this.onError(this, ee);
 					}
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 			}
 		}
@@ -370,7 +382,7 @@ namespace nsoftware.InSP {
 		/// <summary>
 		///   Raises the OnContentType event.
 		/// </summary>
-		void IibSysInternal.FireContentType(string id, string name, string group, string description, string version){
+		void IibSysInternal.a(string id, string name, string group, string description, string version){
 			if (this.onContentType!=null){
 				SpsiteContentTypeEventArgs e = new SpsiteContentTypeEventArgs();
 				e._Id = id;
@@ -385,7 +397,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onContentType, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -396,10 +408,10 @@ namespace nsoftware.InSP {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
 					if (this.onError != null) {
 						SpsiteErrorEventArgs ee = new SpsiteErrorEventArgs();
-						ee._ErrorCode = ibex.GetCode(); ee._Description = ibex.GetMessage();
+						ee._ErrorCode = ibex.a(); ee._Description = ibex.b();
 						this.onError(this, ee);
 					}
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 			}
 		}
@@ -407,7 +419,7 @@ namespace nsoftware.InSP {
 		/// <summary>
 		///   Raises the OnDocumentLibrary event.
 		/// </summary>
-		void IibSysInternal.FireDocumentLibrary(string title, string description, string created, string modified, int itemCount){
+		void IibSysInternal.a(string title, string description, string created, string modified, int itemCount){
 			if (this.onDocumentLibrary!=null){
 				SpsiteDocumentLibraryEventArgs e = new SpsiteDocumentLibraryEventArgs();
 				e._Title = title;
@@ -422,7 +434,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onDocumentLibrary, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -433,10 +445,10 @@ namespace nsoftware.InSP {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
 					if (this.onError != null) {
 						SpsiteErrorEventArgs ee = new SpsiteErrorEventArgs();
-						ee._ErrorCode = ibex.GetCode(); ee._Description = ibex.GetMessage();
+						ee._ErrorCode = ibex.a(); ee._Description = ibex.b();
 						this.onError(this, ee);
 					}
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 			}
 		}
@@ -444,7 +456,7 @@ namespace nsoftware.InSP {
 		/// <summary>
 		///   Information about errors during data delivery.
 		/// </summary>
-		void IibSysInternal.FireError(int errorCode, string description){
+		void IibSysInternal.a(int errorCode, string description){
 			if (this.onError!=null){
 				SpsiteErrorEventArgs e = new SpsiteErrorEventArgs();
 				e._ErrorCode = errorCode;
@@ -455,7 +467,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onError, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -464,7 +476,7 @@ namespace nsoftware.InSP {
 					}
 				} catch (Exception ex) {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 			}
 		}
@@ -472,7 +484,7 @@ namespace nsoftware.InSP {
 		/// <summary>
 		///   Raises the OnList event.
 		/// </summary>
-		void IibSysInternal.FireList(string id, int listType, int listBaseType, string title, string description, string created, string modified, int itemCount, string viewURL){
+		void IibSysInternal.a(string id, int listType, int listBaseType, string title, string description, string created, string modified, int itemCount, string viewURL){
 			if (this.onList!=null){
 				SpsiteListEventArgs e = new SpsiteListEventArgs();
 				e._Id = id;
@@ -491,7 +503,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onList, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -502,10 +514,10 @@ namespace nsoftware.InSP {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
 					if (this.onError != null) {
 						SpsiteErrorEventArgs ee = new SpsiteErrorEventArgs();
-						ee._ErrorCode = ibex.GetCode(); ee._Description = ibex.GetMessage();
+						ee._ErrorCode = ibex.a(); ee._Description = ibex.b();
 						this.onError(this, ee);
 					}
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 			}
 		}
@@ -513,7 +525,7 @@ namespace nsoftware.InSP {
 		/// <summary>
 		///   Fired after the the server presents its certificate to the client.
 		/// </summary>
-		void ISslClientEvents.FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept){
+		void ISslClientEvents.de(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept){
 			if (this.onSSLServerAuthentication!=null){
 				SpsiteSSLServerAuthenticationEventArgs e = new SpsiteSSLServerAuthenticationEventArgs();
 				e._CertEncodedB = certEncoded;
@@ -528,7 +540,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onSSLServerAuthentication, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -539,10 +551,10 @@ namespace nsoftware.InSP {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
 					if (this.onError != null) {
 						SpsiteErrorEventArgs ee = new SpsiteErrorEventArgs();
-						ee._ErrorCode = ibex.GetCode(); ee._Description = ibex.GetMessage();
+						ee._ErrorCode = ibex.a(); ee._Description = ibex.b();
 						this.onError(this, ee);
 					}
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 				accept[0] = e._Accept;
 			}
@@ -551,7 +563,7 @@ namespace nsoftware.InSP {
 		/// <summary>
 		///   Shows the progress of the secure connection.
 		/// </summary>
-		void ISslClientEvents.FireSSLStatus(string message){
+		void ISslClientEvents.dd(string message){
 			if (this.onSSLStatus!=null){
 				SpsiteSSLStatusEventArgs e = new SpsiteSSLStatusEventArgs();
 				e._Message = message;
@@ -562,7 +574,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onSSLStatus, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -573,10 +585,10 @@ namespace nsoftware.InSP {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
 					if (this.onError != null) {
 						SpsiteErrorEventArgs ee = new SpsiteErrorEventArgs();
-						ee._ErrorCode = ibex.GetCode(); ee._Description = ibex.GetMessage();
+						ee._ErrorCode = ibex.a(); ee._Description = ibex.b();
 						this.onError(this, ee);
 					}
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 			}
 		}
@@ -584,7 +596,7 @@ namespace nsoftware.InSP {
 		/// <summary>
 		///   Raises the OnSubSite event.
 		/// </summary>
-		void IibSysInternal.FireSubSite(string title, string URL){
+		void IibSysInternal.a(string title, string URL){
 			if (this.onSubSite!=null){
 				SpsiteSubSiteEventArgs e = new SpsiteSubSiteEventArgs();
 				e._Title = title;
@@ -596,7 +608,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onSubSite, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -607,10 +619,10 @@ namespace nsoftware.InSP {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
 					if (this.onError != null) {
 						SpsiteErrorEventArgs ee = new SpsiteErrorEventArgs();
-						ee._ErrorCode = ibex.GetCode(); ee._Description = ibex.GetMessage();
+						ee._ErrorCode = ibex.a(); ee._Description = ibex.b();
 						this.onError(this, ee);
 					}
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 			}
 		}
@@ -618,7 +630,7 @@ namespace nsoftware.InSP {
 		/// <summary>
 		///   Raises the OnTemplate event.
 		/// </summary>
-		void IibSysInternal.FireTemplate(string name, string displayName, string templateId, string description){
+		void IibSysInternal.a(string name, string displayName, string templateId, string description){
 			if (this.onTemplate!=null){
 				SpsiteTemplateEventArgs e = new SpsiteTemplateEventArgs();
 				e._Name = name;
@@ -632,7 +644,7 @@ namespace nsoftware.InSP {
 							System.IAsyncResult result =
 							  invoker.BeginInvoke(this.onTemplate, new object[] { this, e });
 							while(!result.IsCompleted){
-								EventPump.Wait(this, 10);
+								EventPump.a(this, 10);
 							};
 							invoker.EndInvoke(result);
 						}
@@ -643,10 +655,10 @@ namespace nsoftware.InSP {
 					CoreException ibex = new CoreException(ex, -1, "External application error: " + ex.Message);
 					if (this.onError != null) {
 						SpsiteErrorEventArgs ee = new SpsiteErrorEventArgs();
-						ee._ErrorCode = ibex.GetCode(); ee._Description = ibex.GetMessage();
+						ee._ErrorCode = ibex.a(); ee._Description = ibex.b();
 						this.onError(this, ee);
 					}
-					((ComponentBase)obj).ReportError(ibex);
+					((ComponentBase)obj).d(ibex);
 				}
 			}
 		}
@@ -660,7 +672,7 @@ namespace nsoftware.InSP {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public SPColumnList Columns {
 			get {
-				return new SPColumnList(this.obj.GetColumns(), false);
+				return new SPColumnList(this.obj.i(), false);
 			}
 		}
 
@@ -672,9 +684,9 @@ namespace nsoftware.InSP {
 		[Browsable(true)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public Firewall Firewall {
-			get { CoreFirewall x = obj.GetFirewall(); return x != null ? new Firewall(x) : null; }
+			get { CoreFirewall x = obj.ci(); return x != null ? new Firewall(x) : null; }
 			set {
-				try { ((SslClientBase)obj).SetFirewall(value != null ? value.Unwrap() : null); }
+				try { ((SslClientBase)obj).a(value != null ? value.Unwrap() : null); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -686,9 +698,9 @@ namespace nsoftware.InSP {
 		[Browsable(true)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public Proxy Proxy {
-			get { CoreProxy x = obj.GetProxy(); return x != null ? new Proxy(x) : null; }
+			get { CoreProxy x = obj.a6(); return x != null ? new Proxy(x) : null; }
 			set {
-				try { obj.SetProxy(value != null ? value.Unwrap() : null); }
+				try { obj.a(value != null ? value.Unwrap() : null); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -701,9 +713,9 @@ namespace nsoftware.InSP {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		[Editor(typeof(CertificateUITypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		public Certificate SSLAcceptServerCert {
-			get { CoreCertificate x = obj.GetSSLAcceptServerCert(); return x != null ? new Certificate(x) : null; }
+			get { CoreCertificate x = obj.ce(); return x != null ? new Certificate(x) : null; }
 			set {
-				try { ((SslClientBase)obj).SetSSLAcceptServerCert(value != null ? value.Unwrap() : null); }
+				try { ((SslClientBase)obj).a(value != null ? value.Unwrap() : null); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -716,9 +728,9 @@ namespace nsoftware.InSP {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		[Editor(typeof(CertificateUITypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		public Certificate SSLCert {
-			get { CoreCertificate x = obj.GetSSLCert(); return x != null ? new Certificate(x) : null; }
+			get { CoreCertificate x = obj.ac(); return x != null ? new Certificate(x) : null; }
 			set {
-				try { obj.SetSSLCert(value != null ? value.Unwrap() : null); }
+				try { obj.ad(value != null ? value.Unwrap() : null); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -731,7 +743,7 @@ namespace nsoftware.InSP {
 		[ReadOnly(true)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public Certificate SSLServerCert {
-			get { CoreCertificate x = obj.GetSSLServerCert(); return x != null ? new Certificate(x) : null; }
+			get { CoreCertificate x = obj.cm(); return x != null ? new Certificate(x) : null; }
 		}
 		/// <summary>
 		///   The authentication scheme to be used while authenticating with the server.
@@ -741,9 +753,9 @@ namespace nsoftware.InSP {
 		[DefaultValue(SpsiteAuthSchemes.authNtlm)]
 		[Browsable(true)]
 		public SpsiteAuthSchemes AuthScheme {
-			get { return (SpsiteAuthSchemes) obj.GetAuthScheme(); }
+			get { return (SpsiteAuthSchemes) obj.a4(); }
 			set {
-				try { obj.SetAuthScheme((int) value); }
+				try { obj.l((int) value); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -757,7 +769,7 @@ namespace nsoftware.InSP {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(true)]
 		public bool Idle {
-			get { return obj.IsIdle(); }
+			get { return obj.a7(); }
 		}
 		/// <summary>
 		///   The password to use for authentication.
@@ -767,9 +779,9 @@ namespace nsoftware.InSP {
 		[DefaultValue("")]
 		[Browsable(true)]
 		public string Password {
-			get { return obj.GetPassword(); }
+			get { return obj.z(); }
 			set {
-				try { obj.SetPassword(value); }
+				try { obj.l(value); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -781,9 +793,9 @@ namespace nsoftware.InSP {
 		[DefaultValue(60)]
 		[Browsable(true)]
 		public int Timeout {
-			get { return obj.GetTimeout(); }
+			get { return obj.cv(); }
 			set {
-				try { obj.SetTimeout(value); }
+				try { obj.an(value); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -795,9 +807,9 @@ namespace nsoftware.InSP {
 		[DefaultValue("")]
 		[Browsable(true)]
 		public string URL {
-			get { return obj.GetURL(); }
+			get { return obj.ad(); }
 			set {
-				try { obj.SetURL(value); }
+				try { obj.j(value); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -809,9 +821,9 @@ namespace nsoftware.InSP {
 		[DefaultValue("")]
 		[Browsable(true)]
 		public string User {
-			get { return obj.GetUser(); }
+			get { return obj.v(); }
 			set {
-				try { obj.SetUser(value); }
+				try { obj.k(value); }
 				catch (CoreException ex) { throw new InSPSpsiteException(ex); }
 			}
 		}
@@ -825,11 +837,11 @@ namespace nsoftware.InSP {
 		/// <param name="parentContentTypeId">The new content type's parent id.</param>
 		public string AddContentType(string contentType, string parentContentTypeId) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				return obj.AddContentType(contentType, parentContentTypeId);
+				return obj.b(contentType, parentContentTypeId);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 		
@@ -840,11 +852,11 @@ namespace nsoftware.InSP {
 		/// <param name="listName">The name of the list.</param>
 		public void AddContentTypeToList(string contentTypeId, string listName) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.AddContentTypeToList(contentTypeId, listName);
+				obj.e(contentTypeId, listName);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -855,11 +867,11 @@ namespace nsoftware.InSP {
 		/// <param name="listType">The List Type number for this library.</param>
 		public void AddLibrary(string documentLibrary, int listType) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.AddLibrary(documentLibrary, listType);
+				obj.a(documentLibrary, listType);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -871,11 +883,11 @@ namespace nsoftware.InSP {
 		/// <param name="listType">The list's type number.</param>
 		public void AddList(string list, string description, int listType) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.AddList(list, description, listType);
+				obj.a(list, description, listType);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -885,12 +897,12 @@ namespace nsoftware.InSP {
 		/// <param name="configurationString">Configuration parameter.</param>
 		public string Config(string configurationString) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
-			if (configurationString=="NodeID") return NodeInfo.GetNodeId();
+			if (configurationString=="NodeID") return ibr30h.a();
 			try {
-			return obj.Config(configurationString);
+			return obj.ax(configurationString);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 		
@@ -900,11 +912,11 @@ namespace nsoftware.InSP {
 		/// <param name="contentTypeId">The Content Type Id.</param>
 		public void DeleteContentType(string contentTypeId) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.DeleteContentType(contentTypeId);
+				obj.a(contentTypeId);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -915,11 +927,11 @@ namespace nsoftware.InSP {
 		/// <param name="listName">The name of the list.</param>
 		public void DeleteContentTypeFromList(string contentTypeId, string listName) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.DeleteContentTypeFromList(contentTypeId, listName);
+				obj.a(contentTypeId, listName);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -929,11 +941,11 @@ namespace nsoftware.InSP {
 		/// <param name="list">The name of the list to be deleted.</param>
 		public void DeleteList(string list) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.DeleteList(list);
+				obj.f(list);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -943,11 +955,11 @@ namespace nsoftware.InSP {
 		/// <param name="contentTypeId">The id of the content type to be described.</param>
 		public void DescribeContentType(string contentTypeId) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.DescribeContentType(contentTypeId);
+				obj.g(contentTypeId);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -957,11 +969,11 @@ namespace nsoftware.InSP {
 		/// <param name="list">The name of the list to be described.</param>
 		public void DescribeList(string list) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.DescribeList(list);
+				obj.b(list);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -972,11 +984,11 @@ namespace nsoftware.InSP {
 		/// <param name="contentTypeId">The id of the content type whose relation to the list will be described.</param>
 		public void DescribeListContentType(string listName, string contentTypeId) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.DescribeListContentType(listName, contentTypeId);
+				obj.c(listName, contentTypeId);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -985,11 +997,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void DoEvents() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.DoEvents();
+				obj.cx();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -999,11 +1011,11 @@ namespace nsoftware.InSP {
 		/// <param name="xpath">Path of the requested value.</param>
 		public string GetXAttribute(string xpath) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				return obj.GetXAttribute(xpath);
+				return obj.u(xpath);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1013,11 +1025,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void Interrupt() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.Interrupt();
+				obj.aq();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1026,11 +1038,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void ListColumns() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.ListColumns();
+				obj.f();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1039,11 +1051,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void ListContentTypes() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.ListContentTypes();
+				obj.c();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 		
@@ -1052,11 +1064,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void ListLibraries() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.ListLibraries();
+				obj.b();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1066,11 +1078,11 @@ namespace nsoftware.InSP {
 		/// <param name="listName">The name of the list.</param>
 		public void ListListContentTypes(string listName) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.ListListContentTypes(listName);
+				obj.d(listName);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1079,11 +1091,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void ListLists() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.ListLists();
+				obj.h();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1092,11 +1104,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void ListSubSites() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.ListSubSites();
+				obj.d();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 		
@@ -1105,11 +1117,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void ListTemplates() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.ListTemplates();
+				obj.g();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1118,11 +1130,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void Reset() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.Reset();
+				obj.e();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1134,11 +1146,11 @@ namespace nsoftware.InSP {
 		/// <param name="otherHeaders">otherHeaders to send.</param>
 		public string SendCustomRequest(string URL, string requestData, string otherHeaders) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				return obj.SendCustomRequest(URL, requestData, otherHeaders);
+				return obj.c(URL, requestData, otherHeaders);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1147,11 +1159,11 @@ namespace nsoftware.InSP {
 		/// </summary>
 		public void UpdateColumns() {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.UpdateColumns();
+				obj.j();
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1161,11 +1173,11 @@ namespace nsoftware.InSP {
 		/// <param name="contentTypeId">The id of the content type to be updated.</param>
 		public void UpdateContentType(string contentTypeId) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.UpdateContentType(contentTypeId);
+				obj.c(contentTypeId);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1177,11 +1189,11 @@ namespace nsoftware.InSP {
 		/// <param name="propertyValue">The value to be assigned to the specified property.</param>
 		public void UpdateList(string list, string propertyName, string propertyValue) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.UpdateList(list, propertyName, propertyValue);
+				obj.a(list, propertyName, propertyValue);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 
@@ -1191,11 +1203,11 @@ namespace nsoftware.InSP {
 		/// <param name="list">The name of the list.</param>
 		public void UpdateListColumns(string list) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.UpdateListColumns(list);
+				obj.e(list);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 		
@@ -1207,11 +1219,11 @@ namespace nsoftware.InSP {
 		/// <param name="addToView">Whether to add the columns to the default view.</param>
 		public void UpdateListContentType(string listName, string contentTypeId, bool addToView) {
 			if (!rtk_pass){
-				LicenseUtil.ValidateRuntimeKey(12, typeof(Spsite), rtk);
+				LicenseUtil.a(12, typeof(Spsite), rtk);
 				rtk_pass = true;
 			}
 			try {
-				obj.UpdateListContentType(listName, contentTypeId, addToView);
+				obj.a(listName, contentTypeId, addToView);
 			}catch(CoreException ex) { throw new InSPSpsiteException(ex); }
 		}
 		

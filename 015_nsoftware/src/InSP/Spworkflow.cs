@@ -1,18 +1,18 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using nsoftware.Async;
+using nsoftware.core;
 
 namespace nsoftware.InSP {
   [LicenseProvider(typeof(SpworkflowExtraValues))]
   [DefaultEvent("OnWorkflow")]
-  public class Spworkflow : System.ComponentModel.Component, nsoftware.Async.ISpworkflowEventSink {
+  public class Spworkflow : System.ComponentModel.Component, ibr30eq {
     public delegate void OnErrorHandler(object sender, SpworkflowErrorEventArgs e);
     public delegate void OnSSLServerAuthenticationHandler(object sender, SpworkflowSSLServerAuthenticationEventArgs e);
     public delegate void OnSSLStatusHandler(object sender, SpworkflowSSLStatusEventArgs e);
     public delegate void OnWorkflowHandler(object sender, SpworkflowWorkflowEventArgs e);
 
-    internal nsoftware.Async.Spworkflow obj;
+    internal nsoftware.core.ibr30z obj;
 
     private string rtk;
     private System.ComponentModel.License lob;
@@ -49,32 +49,32 @@ namespace nsoftware.InSP {
       }
 
       try {
-        obj = new nsoftware.Async.Spworkflow(this, this);
+        obj = new ibr30z(this, this);
 
-        obj.set_AuthScheme(4);
-        obj.set_ItemURL("");
-        obj.set_Password("");
-        obj.set_TaskIndex(0);
-        obj.set_Timeout(60);
-        obj.set_URL("");
-        obj.set_User("");
-        obj.set_WorkflowIndex(0);
-        obj.set_WorkflowParamXML("");
-      } catch (ListenerException) {}
+        obj.l(4);
+        obj.c("");
+        obj.l("");
+        obj.b(0);
+        obj.an(60);
+        obj.j("");
+        obj.k("");
+        obj.a(0);
+        obj.b("");
+      } catch (ibr30b6) {}
 
-      if (nsoftware.Async.Toolkit.IsInsideDesignTool()) {
+      if (ibr30hn.a()) {
         rtk_pass = true;
         return;
       }
       if (rtk != null) {
         this.rtk = rtk;
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       } else if (GetHttpContext() != null && System.ComponentModel.LicenseManager.CurrentContext.UsageMode == LicenseUsageMode.Runtime) {
         lock (typeof(System.ComponentModel.LicenseManager)) {
           LicenseContext context = System.ComponentModel.LicenseManager.CurrentContext;
           try {
-            System.ComponentModel.LicenseManager.CurrentContext = new nsoftware.Async.ASPRuntimeLicenseContext();
+            System.ComponentModel.LicenseManager.CurrentContext = new ibr30fb();
             System.ComponentModel.LicenseManager.LockContext(licenseManagerLock);
             System.ComponentModel.LicenseManager.Validate(typeof(Spworkflow), this);
           } catch(Exception){}
@@ -108,7 +108,7 @@ namespace nsoftware.InSP {
         if (rtk != null && rtk.Length > 0) return rtk;
         try {
           int maxUsage = 0;
-          rtk = nsoftware.Async.Toolkit.GetRuntimeLicense(15, typeof(Spworkflow), ref maxUsage);
+          rtk = ibr30gi.a(15, typeof(Spworkflow), ref maxUsage);
         } catch (Exception) {}
         return rtk == null ? "" : rtk;
       }
@@ -140,7 +140,7 @@ namespace nsoftware.InSP {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
       remove { errorHandler -= value; }
     }
-    void nsoftware.Async.ISpworkflowEventSink.FireError(int errorCode, string description) {
+    void ibr30eq.g(int errorCode, string description) {
       if (errorHandler == null) return;
       SpworkflowErrorEventArgs e = new SpworkflowErrorEventArgs();
       e._ErrorCode = errorCode;
@@ -151,7 +151,7 @@ namespace nsoftware.InSP {
           lock(this) {
             ar = invoker.BeginInvoke(errorHandler, new object[] {this, e});
             while (!ar.IsCompleted) {
-              nsoftware.Async.Toolkit.DoEvents(this, 10);
+              ibr30f6.a(this, 10);
             }
             invoker.EndInvoke(ar);
           }
@@ -160,8 +160,8 @@ namespace nsoftware.InSP {
           errorHandler(this, e);
         }
       } catch (Exception ex) {
-      ListenerException le = new ListenerException(ex, -1, "External application error: " + ex.Message);
-        ((nsoftware.Async.Toolkit) obj).FireExceptionEvent(le);
+      ibr30b6 le = new ibr30b6(ex, -1, "External application error: " + ex.Message);
+        ((ibr30hn) obj).d(le);
       }
     }
 
@@ -172,7 +172,7 @@ namespace nsoftware.InSP {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
       remove { sslServerAuthenticationHandler -= value; }
     }
-    void nsoftware.Async.ISSLEventSink.FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) {
+    void ibr30bb.de(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) {
       if (sslServerAuthenticationHandler == null) return;
       SpworkflowSSLServerAuthenticationEventArgs e = new SpworkflowSSLServerAuthenticationEventArgs();
       e._CertEncodedB = certEncoded;
@@ -186,7 +186,7 @@ namespace nsoftware.InSP {
           lock(this) {
             ar = invoker.BeginInvoke(sslServerAuthenticationHandler, new object[] {this, e});
             while (!ar.IsCompleted) {
-              nsoftware.Async.Toolkit.DoEvents(this, 10);
+              ibr30f6.a(this, 10);
             }
             invoker.EndInvoke(ar);
           }
@@ -195,14 +195,14 @@ namespace nsoftware.InSP {
           sslServerAuthenticationHandler(this, e);
         }
       } catch (Exception ex) {
-      ListenerException le = new ListenerException(ex, -1, "External application error: " + ex.Message);
+      ibr30b6 le = new ibr30b6(ex, -1, "External application error: " + ex.Message);
         if (errorHandler != null) {
           SpworkflowErrorEventArgs ee = new SpworkflowErrorEventArgs();
-          ee._ErrorCode = le.GetCode();
-          ee._Description = le.GetDescription();
+          ee._ErrorCode = le.a();
+          ee._Description = le.b();
           errorHandler(this, ee);
         }
-        ((nsoftware.Async.Toolkit) obj).FireExceptionEvent(le);
+        ((ibr30hn) obj).d(le);
       }accept[0] = e._Accept;
     }
 
@@ -213,7 +213,7 @@ namespace nsoftware.InSP {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
       remove { sslStatusHandler -= value; }
     }
-    void nsoftware.Async.ISSLEventSink.FireSSLStatus(string message) {
+    void ibr30bb.dd(string message) {
       if (sslStatusHandler == null) return;
       SpworkflowSSLStatusEventArgs e = new SpworkflowSSLStatusEventArgs();
       e._Message = message;
@@ -223,7 +223,7 @@ namespace nsoftware.InSP {
           lock(this) {
             ar = invoker.BeginInvoke(sslStatusHandler, new object[] {this, e});
             while (!ar.IsCompleted) {
-              nsoftware.Async.Toolkit.DoEvents(this, 10);
+              ibr30f6.a(this, 10);
             }
             invoker.EndInvoke(ar);
           }
@@ -232,14 +232,14 @@ namespace nsoftware.InSP {
           sslStatusHandler(this, e);
         }
       } catch (Exception ex) {
-      ListenerException le = new ListenerException(ex, -1, "External application error: " + ex.Message);
+      ibr30b6 le = new ibr30b6(ex, -1, "External application error: " + ex.Message);
         if (errorHandler != null) {
           SpworkflowErrorEventArgs ee = new SpworkflowErrorEventArgs();
-          ee._ErrorCode = le.GetCode();
-          ee._Description = le.GetDescription();
+          ee._ErrorCode = le.a();
+          ee._Description = le.b();
           errorHandler(this, ee);
         }
-        ((nsoftware.Async.Toolkit) obj).FireExceptionEvent(le);
+        ((ibr30hn) obj).d(le);
       }
     }
 
@@ -250,7 +250,7 @@ namespace nsoftware.InSP {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
       remove { workflowHandler -= value; }
     }
-    void nsoftware.Async.ISpworkflowEventSink.FireWorkflow(string baseId, string description, string id, string instantiationUrl, string name) {
+    void ibr30eq.b(string baseId, string description, string id, string instantiationUrl, string name) {
       if (workflowHandler == null) return;
       SpworkflowWorkflowEventArgs e = new SpworkflowWorkflowEventArgs();
       e._BaseId = baseId;
@@ -264,7 +264,7 @@ namespace nsoftware.InSP {
           lock(this) {
             ar = invoker.BeginInvoke(workflowHandler, new object[] {this, e});
             while (!ar.IsCompleted) {
-              nsoftware.Async.Toolkit.DoEvents(this, 10);
+              ibr30f6.a(this, 10);
             }
             invoker.EndInvoke(ar);
           }
@@ -273,14 +273,14 @@ namespace nsoftware.InSP {
           workflowHandler(this, e);
         }
       } catch (Exception ex) {
-      ListenerException le = new ListenerException(ex, -1, "External application error: " + ex.Message);
+      ibr30b6 le = new ibr30b6(ex, -1, "External application error: " + ex.Message);
         if (errorHandler != null) {
           SpworkflowErrorEventArgs ee = new SpworkflowErrorEventArgs();
-          ee._ErrorCode = le.GetCode();
-          ee._Description = le.GetDescription();
+          ee._ErrorCode = le.a();
+          ee._Description = le.b();
           errorHandler(this, ee);
         }
-        ((nsoftware.Async.Toolkit) obj).FireExceptionEvent(le);
+        ((ibr30hn) obj).d(le);
       }
     }
 
@@ -296,8 +296,8 @@ namespace nsoftware.InSP {
     [Description("Gets or sets an object that can be used to synchronize access to this component.")]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public object SyncRoot {
-      get { return obj.get_SyncRoot(); }
-      set { ((nsoftware.Async.Toolkit) obj).set_SyncRoot(value); }
+      get { return obj.c5(); }
+      set { ((ibr30hn) obj).f(value); }
     }
     
 
@@ -307,13 +307,13 @@ namespace nsoftware.InSP {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
     public Firewall Firewall {
       get {
-        nsoftware.Async.Firewall innerObj = obj.get_Firewall();
+        nsoftware.core.ibr30d2 innerObj = obj.ci();
         return innerObj != null ? new Firewall(innerObj) : null; 
       }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_Firewall(value != null ? value.Unwrap() : null);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30dq) obj).a(value != null ? value.Unwrap() : null);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -331,13 +331,13 @@ namespace nsoftware.InSP {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
     public Proxy Proxy {
       get {
-        nsoftware.Async.Proxy innerObj = obj.get_Proxy();
+        nsoftware.core.ibr30c9 innerObj = obj.a6();
         return innerObj != null ? new Proxy(innerObj) : null; 
       }
       set {
         try {
-          obj.set_Proxy(value != null ? value.Unwrap() : null);
-        } catch(nsoftware.Async.ListenerException ex) {
+          obj.a(value != null ? value.Unwrap() : null);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -356,13 +356,13 @@ namespace nsoftware.InSP {
     [Editor(typeof(CertificateUITypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
     public Certificate SSLAcceptServerCert {
       get {
-        nsoftware.Async.Cert innerObj = obj.get_SSLAcceptServerCert();
+        nsoftware.core.ibr30f innerObj = obj.ce();
         return innerObj != null ? new Certificate(innerObj) : null; 
       }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_SSLAcceptServerCert(value != null ? value.Unwrap() : null);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30dq) obj).a(value != null ? value.Unwrap() : null);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -381,13 +381,13 @@ namespace nsoftware.InSP {
     [Editor(typeof(CertificateUITypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
     public Certificate SSLCert {
       get {
-        nsoftware.Async.Cert innerObj = obj.get_SSLCert();
+        nsoftware.core.ibr30f innerObj = obj.ac();
         return innerObj != null ? new Certificate(innerObj) : null; 
       }
       set {
         try {
-          obj.set_SSLCert(value != null ? value.Unwrap() : null);
-        } catch(nsoftware.Async.ListenerException ex) {
+          obj.ad(value != null ? value.Unwrap() : null);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -406,7 +406,7 @@ namespace nsoftware.InSP {
     [Description("The server certificate for the last established connection.")]
     public Certificate SSLServerCert {
       get {
-        nsoftware.Async.Cert innerObj = obj.get_SSLServerCert();
+        nsoftware.core.ibr30f innerObj = obj.cm();
         return innerObj != null ? new Certificate(innerObj) : null; 
       }
     }
@@ -421,7 +421,7 @@ namespace nsoftware.InSP {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
     [Description("A collection of task parameters.")]
     public SPParamList TaskParams {
-      get { return new SPParamList(obj.get_TaskParams(), true); }
+      get { return new SPParamList(obj.t(), true); }
     }
     
     [Browsable(true)]
@@ -429,7 +429,7 @@ namespace nsoftware.InSP {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
     [Description("A collection of workflow parameters.")]
     public SPParamList WorkflowParams {
-      get { return new SPParamList(obj.get_WorkflowParams(), false); }
+      get { return new SPParamList(obj.u(), false); }
     }
     
 
@@ -438,11 +438,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("The authentication scheme to be used while authenticating with the server.")]
     public SpworkflowAuthSchemes AuthScheme {
-      get { return (SpworkflowAuthSchemes) obj.get_AuthScheme(); }
+      get { return (SpworkflowAuthSchemes) obj.a4(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_AuthScheme((int) value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30dq) obj).l((int) value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -456,7 +456,7 @@ namespace nsoftware.InSP {
     [ReadOnly(true)]
     [Description("The current status of the component.")]
     public bool Idle {
-      get { return obj.get_Idle(); }
+      get { return obj.a7(); }
     }
     
 
@@ -465,11 +465,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("The URL for the item.")]
     public string ItemURL {
-      get { return obj.get_ItemURL(); }
+      get { return obj.i(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_ItemURL(value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30z) obj).c(value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -481,11 +481,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("The password to use for authentication.")]
     public string Password {
-      get { return obj.get_Password(); }
+      get { return obj.z(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_Password(value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30dq) obj).l(value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -499,7 +499,7 @@ namespace nsoftware.InSP {
     [ReadOnly(true)]
     [Description("The number of tasks.")]
     public int TaskCount {
-      get { return obj.get_TaskCount(); }
+      get { return obj.f(); }
     }
     
 
@@ -508,11 +508,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("The task index.")]
     public int TaskIndex {
-      get { return obj.get_TaskIndex(); }
+      get { return obj.c(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_TaskIndex(value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30z) obj).b(value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -524,11 +524,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("A timeout for the component.")]
     public int Timeout {
-      get { return obj.get_Timeout(); }
+      get { return obj.cv(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_Timeout(value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30dq) obj).an(value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -540,11 +540,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("The base URL for the site.")]
     public string URL {
-      get { return obj.get_URL(); }
+      get { return obj.ad(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_URL(value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30dq) obj).j(value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -556,11 +556,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("The user account to use for authentication.")]
     public string User {
-      get { return obj.get_User(); }
+      get { return obj.v(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_User(value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30dq) obj).k(value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -574,7 +574,7 @@ namespace nsoftware.InSP {
     [ReadOnly(true)]
     [Description("The number of workflows.")]
     public int WorkflowCount {
-      get { return obj.get_WorkflowCount(); }
+      get { return obj.h(); }
     }
     
 
@@ -585,7 +585,7 @@ namespace nsoftware.InSP {
     [ReadOnly(true)]
     [Description("The workflow description.")]
     public string WorkflowDescription {
-      get { return obj.get_WorkflowDescription(); }
+      get { return obj.j(); }
     }
     
 
@@ -596,7 +596,7 @@ namespace nsoftware.InSP {
     [ReadOnly(true)]
     [Description("The workflow id.")]
     public string WorkflowId {
-      get { return obj.get_WorkflowId(); }
+      get { return obj.b(); }
     }
     
 
@@ -605,11 +605,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("The workflow index.")]
     public int WorkflowIndex {
-      get { return obj.get_WorkflowIndex(); }
+      get { return obj.o(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_WorkflowIndex(value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30z) obj).a(value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -623,7 +623,7 @@ namespace nsoftware.InSP {
     [ReadOnly(true)]
     [Description("The workflow name.")]
     public string WorkflowName {
-      get { return obj.get_WorkflowName(); }
+      get { return obj.n(); }
     }
     
 
@@ -632,11 +632,11 @@ namespace nsoftware.InSP {
     [Category("SPWorkflow")]
     [Description("The full XML of the workflow parameters.")]
     public string WorkflowParamXML {
-      get { return obj.get_WorkflowParamXML(); }
+      get { return obj.m(); }
       set {
         try {
-          ((nsoftware.Async.Configurations) obj).set_WorkflowParamXML(value);
-        } catch(nsoftware.Async.ListenerException ex) {
+          ((ibr30z) obj).b(value);
+        } catch(ibr30b6 ex) {
           throw new InSPSpworkflowException(ex);
         } 
       }
@@ -646,83 +646,83 @@ namespace nsoftware.InSP {
     
     public void AlterToDo() {
       if (!rtk_pass) {
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       }try {
-        obj.AlterToDo();
-      } catch(nsoftware.Async.ListenerException ex) {
+        obj.q();
+      } catch(ibr30b6 ex) {
         throw new InSPSpworkflowException(ex);
       }}
     
     public string Config(string configurationString) {
       if (!rtk_pass) {
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       }if (configurationString == "NodeID") {
-        return nsoftware.Async.Toolkit.GetNodeID();
+        return ibr30h.a();
       }try {
-        return obj.Config(configurationString);
-      } catch(nsoftware.Async.ListenerException ex) {
+        return obj.ax(configurationString);
+      } catch(ibr30b6 ex) {
         throw new InSPSpworkflowException(ex);
       }}
     
     public void DoEvents() {
       if (!rtk_pass) {
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       }try {
-        obj.DoEvents();
-      } catch(nsoftware.Async.ListenerException ex) {
+        obj.cx();
+      } catch(ibr30b6 ex) {
         throw new InSPSpworkflowException(ex);
       }}
     
     public void Interrupt() {
       if (!rtk_pass) {
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       }try {
-        obj.Interrupt();
-      } catch(nsoftware.Async.ListenerException ex) {
+        obj.aq();
+      } catch(ibr30b6 ex) {
         throw new InSPSpworkflowException(ex);
       }}
     
     public void ListTasks() {
       if (!rtk_pass) {
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       }try {
-        obj.ListTasks();
-      } catch(nsoftware.Async.ListenerException ex) {
+        obj.k();
+      } catch(ibr30b6 ex) {
         throw new InSPSpworkflowException(ex);
       }}
     
     public void ListWorkflows() {
       if (!rtk_pass) {
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       }try {
-        obj.ListWorkflows();
-      } catch(nsoftware.Async.ListenerException ex) {
+        obj.d();
+      } catch(ibr30b6 ex) {
         throw new InSPSpworkflowException(ex);
       }}
     
     public void Reset() {
       if (!rtk_pass) {
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       }try {
-        obj.Reset();
-      } catch(nsoftware.Async.ListenerException ex) {
+        obj.e();
+      } catch(ibr30b6 ex) {
         throw new InSPSpworkflowException(ex);
       }}
     
     public void StartWorkflow() {
       if (!rtk_pass) {
-        nsoftware.Async.Toolkit.ValidateRuntimeLicense(15, typeof(Spworkflow), rtk);
+        ibr30gi.a(15, typeof(Spworkflow), rtk);
         rtk_pass = true;
       }try {
-        obj.StartWorkflow();
-      } catch(nsoftware.Async.ListenerException ex) {
+        obj.g();
+      } catch(ibr30b6 ex) {
         throw new InSPSpworkflowException(ex);
       }}
     
@@ -730,7 +730,7 @@ namespace nsoftware.InSP {
   internal class SpworkflowExtraValues : System.ComponentModel.LicenseProvider {
     public override System.ComponentModel.License GetLicense(System.ComponentModel.LicenseContext context, Type type, object instance, bool allowExceptions) {
       int maxUsage = 0;
-      nsoftware.Async.Toolkit desObj = null;
+      ibr30v desObj = null;
 
       if (null == context) {
         return null;
@@ -739,7 +739,7 @@ namespace nsoftware.InSP {
       if (context.UsageMode == System.ComponentModel.LicenseUsageMode.Runtime) {
         string nrtk = context.GetSavedLicenseKey(type, null);
         if (nrtk != null) {
-          desObj = new nsoftware.Async.Toolkit(System.Text.Encoding.Default.GetBytes(nrtk + '\0'));
+          desObj = new ibr30v(System.Text.Encoding.Default.GetBytes(nrtk + '\0'));
           Spworkflow t = (Spworkflow) instance;
           t.RuntimeLicense = nrtk;
         }
@@ -752,20 +752,20 @@ namespace nsoftware.InSP {
         // Verifies the component's development license.
         string nrtk = null;
         try {
-          nrtk = nsoftware.Async.Toolkit.GetRuntimeLicense(15, type, ref maxUsage);
+          nrtk = ibr30gi.a(15, type, ref maxUsage);
         } catch (Exception){}
         if (nrtk != null) {
           context.SetSavedLicenseKey(type, nrtk);
         }
       }
-      return new nsoftware.Async.Toolkit(null);
+      return new ibr30v(null);
     }
   }
 
   [ComVisible(false)]
-  public class AboutSpworkflowTypeEditor : nsoftware.Async.AboutTypeEditor {
+  public class AboutSpworkflowTypeEditor : ibr30de {
     public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value) {
-      return EditAbout(15, context, provider, value);
+      return a(15, context, provider, value);
     }
   }
 }

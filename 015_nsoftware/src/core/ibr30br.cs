@@ -179,7 +179,7 @@ namespace nsoftware.core {
                 ibr30b7 item = new ibr30b7();
                 items.Add(item);
 
-                item = (nsoftware.core.j2cs.ibr30b7) items.c();
+                item = (nsoftware.core.ibr30b7) items.c();
                 for(int field = 0; field < aw(); field++) {
                     item.c();
                     item.b( h(field) );
@@ -197,7 +197,7 @@ namespace nsoftware.core {
         }
 
         public String a(int index, String name) {
-            nsoftware.core.j2cs.ibr30b7 item = ( nsoftware.core.j2cs.ibr30b7) items.d(index);
+            nsoftware.core.ibr30b7 item = ( nsoftware.core.ibr30b7) items.d(index);
             for(int field = 0; field < item.d(); field++) {
                 item.b(field);
 
@@ -243,7 +243,7 @@ namespace nsoftware.core {
                 batch.k("");
                 batch.k( method );
                 batch.k("\">");
-                ibr30b7 item = (nsoftware.core.j2cs.ibr30b7) items.d( index );
+                ibr30b7 item = (nsoftware.core.ibr30b7) items.d( index );
 
                 for(field = 0; field < item.d(); field++) {
                     item.b(field);
@@ -290,7 +290,7 @@ namespace nsoftware.core {
                         ibr30b7 item = new ibr30b7();
                         items.Add(item);
 
-                        item = (nsoftware.core.j2cs.ibr30b7) items.c();
+                        item = (nsoftware.core.ibr30b7) items.c();
                         for(field = 0; field < aw(); field++) {
                             item.c();
                             item.b( h(field) );

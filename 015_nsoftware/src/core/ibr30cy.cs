@@ -281,7 +281,7 @@ namespace nsoftware.core
 			g("PortalUrl","");
 			g("PortalName","");
 					
-			v(base.h.a());		
+			v(base.abi.a());		
 		}
 		
 
@@ -394,7 +394,7 @@ namespace nsoftware.core
 			
 			// add arguments
 			g("Url",url);
-			v(base.h.a());		
+			v(base.abi.a());		
 		}
 				
 

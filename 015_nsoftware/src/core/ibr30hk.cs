@@ -383,7 +383,7 @@ internal class ibr30hk : ibr30a9 {
 		if( !fullName.i( "/" ) ) fullName.k( "/" );
 		fullName.f( fileName );
 		g( "fileName" , fullName.a() );
-		v( base.m.a() );
+		v( base.abm.a() );
 		resultPath.k( "/results" );
 		y( resultPath.a() );
 		int count = an() - 3;

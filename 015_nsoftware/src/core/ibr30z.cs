@@ -149,7 +149,7 @@ internal class ibr30z : ibr30a9 {
 		this.b("GetToDosForItem", "workflow/", responsePath);
 		BuildItemUrl(itemUrl);
 		this.g("item", itemUrl.a());
-		this.v(base.i.a());
+		this.v(base.abj.a());
 		todosXml.o();
 		todosXml.f(true);
 		todosXml.r(ae());
@@ -182,7 +182,7 @@ internal class ibr30z : ibr30a9 {
 		this.b("GetTemplatesForItem", "workflow/", responsePath);
 		BuildItemUrl(itemUrl);
 		this.g("item", itemUrl.a());
-		this.v(base.i.a());
+		this.v(base.abj.a());
 		templatesXml.o();
 		templatesXml.f(true);
 		templatesXml.r(ae());
@@ -229,7 +229,7 @@ internal class ibr30z : ibr30a9 {
 		this.g("templateId", workflowTemplateId.a());
 		this.g("workflowParameters", parameters.a());
 		try {
-			this.v(base.i.a());
+			this.v(base.abj.a());
 		} catch (ibr30b6 E) {
 			String message;
 			ibr30dr text = new ibr30dr();
@@ -287,7 +287,7 @@ internal class ibr30z : ibr30a9 {
 		this.g("todoId", todoId);
 		this.g("todoListId", todoListId);
 		this.g("taskData", taskData.a());
-		this.v(base.i.a());
+		this.v(base.abj.a());
 	}
 	private void LoadAssociationData() {
 		ibr30dr associationXml = new ibr30dr(),
