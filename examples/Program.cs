@@ -13,8 +13,9 @@ namespace Examples
 				case "events": return TaskEventsExample.Run(args);
 				case "accessibility": return AccessibilityExample.Run(args);
 				case "sharepoint": return SharePointExample.Run(args);
+				case "messaging": return MessagingExample.Run(args);
 			}
-			Console.Error.WriteLine("usage: Examples.exe regex PATTERN INPUT [REPLACEMENT] | events | accessibility | sharepoint [URL]");
+			Console.Error.WriteLine("usage: Examples.exe regex PATTERN INPUT [REPLACEMENT] | events | accessibility | sharepoint [URL] | messaging");
 			return 2;
 		}
 	}

@@ -35,7 +35,7 @@ namespace SBASCommon
 				Header.AddField("Content-Transfer-Encoding", s, false);
 
 				f = Header.AddField("Content-Disposition", "attachment", false);
-				f.AddParam("filename", "smime.p7m");
+				f.AddParam("filename", "smime.p7z");
 			}
 		}
 
@@ -122,7 +122,7 @@ namespace SBASCommon
 			try
 			{
 				if ((FOwner != null) && (FOwner is TElASMessage))
-					((TElASMessage)FOwner).DoStepStart(TSBASMessageProcessingStep.mpsDecrypting, true);
+					((TElASMessage)FOwner).DoStepStart(TSBASMessageProcessingStep.mpsDecompressing, true);
 
 				TElMessageDecompressor d = new TElMessageDecompressor();
 				try
