@@ -97,8 +97,6 @@ namespace SBASCommon
 			{
 				Field = Header.GetField("Message-ID", 0);
 				FMessageID = Field != null ? Field.Value : "";
-				if (FMessageID.Length == 0)
-					ProcessError(TSBASDispositionModifier.dmWarning, 10010, "No message ID specified", false);
 				Field = Header.GetField("Subject", 0);
 				FSubject = Field != null ? Field.Value : "";
 				Field = Header.GetField("Date", 0);
@@ -122,7 +120,7 @@ namespace SBASCommon
 				else if (SBASUtils.__Global.SameText(Encoding, "binary"))
 					FDataEncoding = TSBASDataTransferEncoding.dteBinary;
 				else
-					ProcessError(TSBASDispositionModifier.dmError, 10018, String.Format("'{0}' is invalid or not supported transfer encoding", Encoding), true);
+					ProcessError(TSBASDispositionModifier.dmError, SBASConstants.__Global.SB_AS_ERROR_INVALID_CONTENT_TRANSFER_ENCODING, String.Format("'{0}' is invalid or not supported transfer encoding", Encoding), true);
 				Field = Header.GetField("Content-Disposition", 0);
 				FFileName = Field != null && Field.ParamExists("filename") ? Field.GetParamValue("filename") : "";
 			}
@@ -317,7 +315,7 @@ namespace SBASCommon
 					DoStepStart(TSBASMessageProcessingStep.mpsVerifying, true);
 					byte[] Signed = Verify(FSignature, Entity, Header);
 					if (Signed == null)
-						ProcessError(TSBASDispositionModifier.dmError, 10033, "The signed message has no signature part", true);
+						ProcessError(TSBASDispositionModifier.dmError, SBASConstants.__Global.SB_AS_ERROR_INVALID_MESSAGE_FORMAT, "The signed message has no signature part", true);
 					FContentDigest = Digest(FContentDigestAlgorithm, Signed);
 					Entity = new MemoryStream(Signed);
 					Header = TElMessageHeader.Read(Entity);

@@ -233,13 +233,13 @@ namespace SBASCommon
 				DoStepStart(TSBASMessageProcessingStep.mpsVerifying, true);
 				Whole = TElASMessage.Verify(FSignature, Entity, Header);
 				if (Whole == null)
-					ProcessError(10033, "The signed receipt has no signature part", true);
+					ProcessError(SBASConstants.__Global.SB_AS_ERROR_INVALID_MESSAGE_FORMAT, "The signed receipt has no signature part", true);
 				Entity = new MemoryStream(Whole);
 				Header = TElMessageHeader.Read(Entity);
 			}
 			TElMessageHeaderField Type = Header.GetField("Content-Type", 0);
 			if (Type == null || !SBASUtils.__Global.SameText(Type.Value, "multipart/report"))
-				ProcessError(10037, "The receipt is no disposition notification report", true);
+				ProcessError(SBASConstants.__Global.SB_AS_ERROR_INVALID_REPORT_TYPE, "The receipt is no disposition notification report", true);
 			long[] Parts = TElASMessage.FindParts(Whole, Entity.Position, Type.GetParamValue("boundary"));
 			for (int I = 0; I + 1 < Parts.Length; I += 2)
 			{
