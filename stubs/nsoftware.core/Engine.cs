@@ -1,4 +1,5 @@
-// Stand-in for the vendor core's component base, its SSL and HTTP clients and the SOAP client the SharePoint cores stand on: settings and events work; the network side is plain.
+// Stand-in for the vendor core's component base with its SSL settings, its configuration setting and its exception:
+// properties, settings and events work.
 namespace nsoftware.core {
   internal class ibr30hn : System.IDisposable {
     protected internal object w;
@@ -78,9 +79,7 @@ namespace nsoftware.core {
   }
   // The transfer streams an HTTP request may read its body from (i) or write its response to (e).
   internal interface ibr30ch { System.IO.Stream e { get; } System.IO.Stream i { get; } }
-}
 
-namespace nsoftware.core {
   // One configuration setting: its name, whether it is read or set, and the value set.
   internal class ibr30gh {
     private readonly string name, value;

@@ -18,5 +18,3 @@ namespace nsoftware.core {
   internal class ibr30c6 { }
   internal class ibr30af { }
 }
-namespace nsoftware.core.j2cs {
-}

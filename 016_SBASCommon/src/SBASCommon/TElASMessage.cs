@@ -68,11 +68,7 @@ namespace SBASCommon
 		{
 			if ((Scopes & __Global.hsMessage) != 0)
 			{
-				Header.AddField("Message-ID", SBASUtils.__Global.QuoteMessageID(FMessageID), false);
-				Header.AddField("Date", FDate.ToUniversalTime().ToString("r"), false);
-				if (FSubject.Length > 0)
-					Header.AddField("Subject", FSubject, false);
-				Header.AddField("MIME-Version", "1.0", false);
+				WriteMessageFields(Header, FMessageID, FDate, FSubject);
 				if (FReceiptRequest.FEnabled)
 					FReceiptRequest.Save(Header);
 			}
@@ -95,13 +91,7 @@ namespace SBASCommon
 			TElMessageHeaderField Field;
 			if ((Scopes & __Global.hsMessage) != 0)
 			{
-				Field = Header.GetField("Message-ID", 0);
-				FMessageID = Field != null ? Field.Value : "";
-				Field = Header.GetField("Subject", 0);
-				FSubject = Field != null ? Field.Value : "";
-				Field = Header.GetField("Date", 0);
-				DateTime Date;
-				FDate = Field != null && DateTime.TryParse(Field.Value, out Date) ? Date : new DateTime(0);
+				ReadMessageFields(Header, out FMessageID, out FDate, out FSubject);
 				FReceiptRequest.Load(Header);
 			}
 			if ((Scopes & __Global.hsData) != 0)
@@ -203,10 +193,7 @@ namespace SBASCommon
 			FErrors.Clear();
 			FCancelled = false;
 			ValidateSettings(Data);
-			if (FMessageID.Length == 0)
-				FMessageID = "<" + Guid.NewGuid().ToString("N") + "@" + Environment.MachineName + ">";
-			if (FDate.Ticks == 0)
-				FDate = DateTime.Now;
+			Stamp(ref FMessageID, ref FDate);
 			if (FDataEncoding == TSBASDataTransferEncoding.dteAuto)
 				FDataEncoding = DetectDataEncoding(Data);
 
@@ -334,6 +321,36 @@ namespace SBASCommon
 					Decoder.CopyTo(Data);
 			else
 				Entity.CopyTo(Data);
+		}
+
+		/// <summary>A new message id and the current date, where none is set.</summary>
+		internal static void Stamp(ref string MessageID, ref DateTime Date)
+		{
+			if (MessageID.Length == 0)
+				MessageID = "<" + Guid.NewGuid().ToString("N") + "@" + Environment.MachineName + ">";
+			if (Date.Ticks == 0)
+				Date = DateTime.Now;
+		}
+
+		/// <summary>The fields that head a message or a receipt.</summary>
+		internal static void WriteMessageFields(TElMessageHeader Header, string MessageID, DateTime Date, string Subject)
+		{
+			Header.AddField("Message-ID", SBASUtils.__Global.QuoteMessageID(MessageID), false);
+			Header.AddField("Date", Date.ToUniversalTime().ToString("r"), false);
+			if (Subject.Length > 0)
+				Header.AddField("Subject", Subject, false);
+			Header.AddField("MIME-Version", "1.0", false);
+		}
+
+		internal static void ReadMessageFields(TElMessageHeader Header, out string MessageID, out DateTime Date, out string Subject)
+		{
+			TElMessageHeaderField Field = Header.GetField("Message-ID", 0);
+			MessageID = Field != null ? Field.Value : "";
+			Field = Header.GetField("Subject", 0);
+			Subject = Field != null ? Field.Value : "";
+			Field = Header.GetField("Date", 0);
+			if (Field == null || !DateTime.TryParse(Field.Value, out Date))
+				Date = new DateTime(0);
 		}
 
 		/// <summary>The content as the signed part of a multipart/signed entity, followed by its signature part.</summary>

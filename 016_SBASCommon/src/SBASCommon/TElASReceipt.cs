@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Collections;
 using SBUtils;
 using SBMIME;
 
@@ -56,11 +55,7 @@ namespace SBASCommon
 		{
 			if ((Scopes & __Global.hsMessage) != 0)
 			{
-				Header.AddField("Message-ID", SBASUtils.__Global.QuoteMessageID(FMessageID), false);
-				Header.AddField("Date", FDate.ToUniversalTime().ToString("r"), false);
-				if (FSubject.Length > 0)
-					Header.AddField("Subject", FSubject, false);
-				Header.AddField("MIME-Version", "1.0", false);
+				TElASMessage.WriteMessageFields(Header, FMessageID, FDate, FSubject);
 			}
 			if (OnHeaderAssembled != null)
 				OnHeaderAssembled(this, Header, Scopes);
@@ -69,15 +64,7 @@ namespace SBASCommon
 		protected internal virtual void DisassembleHeader(TElMessageHeader Header, ref ushort Scopes)
 		{
 			if ((Scopes & __Global.hsMessage) != 0)
-			{
-				TElMessageHeaderField Field = Header.GetField("Message-ID", 0);
-				FMessageID = Field != null ? Field.Value : "";
-				Field = Header.GetField("Subject", 0);
-				FSubject = Field != null ? Field.Value : "";
-				Field = Header.GetField("Date", 0);
-				DateTime Date;
-				FDate = Field != null && DateTime.TryParse(Field.Value, out Date) ? Date : new DateTime(0);
-			}
+				TElASMessage.ReadMessageFields(Header, out FMessageID, out FDate, out FSubject);
 			if (OnHeaderParsed != null)
 				OnHeaderParsed(this, Header, Scopes);
 		}
@@ -174,10 +161,7 @@ namespace SBASCommon
 		public void Assemble(Stream Receipt)
 		{
 			ValidateSettings();
-			if (FMessageID.Length == 0)
-				FMessageID = "<" + Guid.NewGuid().ToString("N") + "@" + Environment.MachineName + ">";
-			if (FDate.Ticks == 0)
-				FDate = DateTime.Now;
+			TElASMessage.Stamp(ref FMessageID, ref FDate);
 			string Boundary = SBUtils.__Global.StringOfBytes(TElMultiPartList.MetaClass.Instance.GenerateBoundary());
 			MemoryStream Report = new MemoryStream();
 			TElMessageHeader Header = new TElMessageHeader();
@@ -337,57 +321,5 @@ namespace SBASCommon
 		protected internal virtual event TSBASMessageVerifyEvent OnVerify;
 		protected internal virtual event TSBASMessageVerifyEvent OnVerifyIDs;
 		protected internal virtual event TSBASMessageVerifyEvent OnVerifying;
-	}
-
-	/// <summary>What a signature hands its signing handlers.</summary>
-	public class TElASMessageSigner : TSBDisposableBase
-	{
-	}
-
-	/// <summary>The S/MIME signer behind a signature.</summary>
-	public class TElASSMIMEMessageSigner : TElASMessageSigner
-	{
-		protected internal SBSMIMESignatures.TElSMIMEMessageSigner FSigner;
-		public TElASSMIMEMessageSigner(SBSMIMESignatures.TElSMIMEMessageSigner ASigner) { FSigner = ASigner; }
-		public SBSMIMESignatures.TElSMIMEMessageSigner Signer { get { return FSigner; } }
-	}
-
-	/// <summary>What a signature hands its verifying handlers: the verification's result.</summary>
-	public class TElASMessageVerifier : TSBDisposableBase
-	{
-		protected internal int FResult;
-		protected internal TElASMessageVerifier(int AResult) { FResult = AResult; }
-		public int Result { get { return FResult; } set { FResult = value; } }
-		public virtual MetaClass GetMetaClass() { return MetaClass.instance; }
-
-		public class MetaClass
-		{
-			internal static readonly MetaClass instance = new MetaClass();
-			protected internal MetaClass() { }
-			public virtual Type ActualType { get { return typeof(TElASMessageVerifier); } }
-			protected internal virtual object @new(int AResult) { return new TElASMessageVerifier(AResult); }
-		}
-	}
-
-	/// <summary>What an encryption hands its decrypting handlers.</summary>
-	public class TElASMessageDecryptor : TSBDisposableBase
-	{
-	}
-
-	/// <summary>The S/MIME decryptor behind an encryption.</summary>
-	public class TElASSMIMEMessageDecryptor : TElASMessageDecryptor
-	{
-		protected internal SBMessages.TElMessageDecryptor FDecryptor;
-		public TElASSMIMEMessageDecryptor(SBMessages.TElMessageDecryptor ADecryptor) { FDecryptor = ADecryptor; }
-		public SBMessages.TElMessageDecryptor Decryptor { get { return FDecryptor; } }
-	}
-
-	/// <summary>Orders errors most severe first (__Global.CompareErrors).</summary>
-	public class TMessageErrorComparer : IComparer
-	{
-		public int Compare(object Item1, object Item2)
-		{
-			return __Global.CompareErrors(Item1, Item2);
-		}
 	}
 }
