@@ -9,7 +9,7 @@ namespace Examples
 		{
 			switch (args.Length > 0 ? args[0] : "")
 			{
-				case "regex": return RegexExample.Run(args);
+				case "regex": if (args.Length > 2) return RegexExample.Run(args); break;
 				case "events": return TaskEventsExample.Run(args);
 				case "accessibility": return AccessibilityExample.Run(args);
 				case "sharepoint": return SharePointExample.Run(args);

@@ -90,6 +90,7 @@ namespace Tests
 			One<IPressable>(form, "Name", "Submit").Press();
 			Assert.Equal(1, SampleDesktop.OrderForm.Client.Children.Single(c => c.Name == "Submit").Presses);
 			Assert.Equal(SampleDesktop.OrderForm, Desktop.Foreground);
+			Assert.Equal("Run", One<IReadOnlyText>(java, "Name", "Run").Text);
 			One<IPressable>(java, "Name", "Run").Press();
 			Assert.Equal(1, SampleDesktop.JavaWindow.Java.Children[0].Children[0].Clicks);
 		}
@@ -178,6 +179,7 @@ namespace Tests
 			var src = (ITreeItem)files.Items.First();
 			src.IsExpanded = true;
 			Assert.True(src.IsExpanded);
+			files.SelectedItem = src;
 			files.SelectedItem = (ITreeItem)src.Items.Single();
 			Assert.Equal("Main.java", files.SelectedItem.Text);
 		}

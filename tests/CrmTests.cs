@@ -200,7 +200,8 @@ namespace Tests
 				client.Connect();
 				Assert.Contains("account", client.GetAllMetadatas("").Select(item => item.Name));
 				var attributes = client.GetAllMetadatas("account");
-				Assert.Equal("Money", attributes.Single(item => item.Name == "revenue").Type);
+				Assert.Equal("money", attributes.Single(item => item.Name == "revenue").Type);
+				Assert.All(attributes, item => Assert.Contains(item.Type, BelveNex.Plugins.Crm.Core.Utilities.GetAttributeTypes()));
 				Assert.Throws<System.ServiceModel.FaultException<OrganizationServiceFault>>(() => client.GetAllMetadatas("invoice"));
 			}
 		}

@@ -87,7 +87,7 @@ namespace Tests
 		[Fact]
 		public void As2MessagesComeBackSignedEncryptedCompressedAndAllThree()
 		{
-			foreach (bool[] Mode in new[] { new[] { true, false, false }, new[] { false, true, false }, new[] { false, false, true }, new[] { true, true, true } })
+			foreach (bool[] Mode in new[] { new[] { false, false, false }, new[] { true, false, false }, new[] { false, true, false }, new[] { false, false, true }, new[] { true, true, true } })
 			{
 				TElAS2Message Sent = Outgoing(new TElAS2Message { AS2From = "Partner A", AS2To = "PartnerB" }, Mode[0], Mode[1], Mode[2]);
 				byte[] Wire = Send(Sent);
@@ -131,6 +131,7 @@ namespace Tests
 		public void ReceiptAnswersTheMessageWithSwappedNamesItsIdAndMic()
 		{
 			TElAS2Message Sent = Outgoing(new TElAS2Message { AS2From = "PartnerA", AS2To = "PartnerB" }, true, false, false);
+			Sent.FReceiptRequest.FDigestAlgorithm = TSBASSignatureDigestAlgorithm.sdaMD5;
 			TElAS2Message Received = Incoming(new TElAS2Message(), B);
 			Read(Received, Send(Sent));
 
@@ -148,6 +149,8 @@ namespace Tests
 			Assert.Equal("PartnerB>PartnerA", Answer.AS2From + ">" + Answer.AS2To);
 			Assert.Equal(Sent.MessageID, Answer.OriginalMessageID);
 			Assert.Equal(Sent.ContentDigest, Answer.ReceivedContentDigest);
+			Assert.Equal(TSBASSignatureDigestAlgorithm.sdaMD5, Answer.FReceivedContentDigestAlgorithm);
+			Assert.Equal(16, Sent.ContentDigest.Length);
 			Assert.Equal("PartnerB|Received.|" + TSBASDispositionStatus.dsProcessed, Answer.FinalRecipient + "|" + Answer.Text + "|" + Answer.Errors.Status);
 			Assert.True(Answer.FSignature.Enabled);
 			Assert.Equal(0, Answer.Errors.Count);

@@ -58,6 +58,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DisposeUnadvisesEverySinkAndLetsThePointGo()
+		{
+			TaskInterpreter interpreter = new TaskInterpreter();
+			IAM9TaskInterpreterEvents_EventProvider events = new IAM9TaskInterpreterEvents_EventProvider(interpreter);
+			int starts = 0;
+			events.add_OnTaskStart(id => starts++);
+			events.add_OnTaskPaused(() => starts++);
+			events.Dispose();
+			Assert.Equal(0, interpreter.SinkCount);
+			interpreter.Raise(sink => sink.OnTaskStart(1));
+			Assert.Equal(0, starts);
+			events.Dispose();
+		}
+
+		[Fact]
 		public void ASourceWithoutTheConnectionPointFailsTheAdd()
 		{
 			IAM9TaskInterpreterEvents_Event events = new IAM9TaskInterpreterEvents_EventProvider(new OtherSource());

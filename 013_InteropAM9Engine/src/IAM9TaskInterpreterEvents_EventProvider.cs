@@ -1230,6 +1230,28 @@ namespace Interop.AM9Engine
 			m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)connectionPointContainer);
 		}
 
+		/// <summary>
+		/// Unadvises every helper still held and lets the connection point go, as the last removal
+		/// does; Dispose calls it, and the collector does when Dispose was never called.
+		/// </summary>
+		~IAM9TaskInterpreterEvents_EventProvider()
+		{
+			lock (this)
+			{
+				if (m_ConnectionPoint == null)
+				{
+					return;
+				}
+				foreach (IAM9TaskInterpreterEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+				{
+					m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+				}
+				if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
+				m_ConnectionPoint = null;
+				m_aEventSinkHelpers = null;
+			}
+		}
+
 		public void Dispose()
 		{
 			// Invokes, through reflection, the non-public instance Finalize method of the runtime

@@ -140,11 +140,12 @@ namespace BelveNex.Accessibility.Java
 				element.Selectable[index].States.Remove("selected");
 		}
 
+		/// <summary>A tree clears its whole selection, as the tree's own clearing does; other contexts their children's.</summary>
 		public static void clearAccessibleSelectionFromContext(int vmId, long context)
 		{
 			JavaElement element = Find(vmId, context);
 			if (element != null)
-				foreach (JavaElement child in element.Selectable)
+				foreach (JavaElement child in element.Role == "tree" ? Descendants(element) : element.Selectable)
 					child.States.Remove("selected");
 		}
 

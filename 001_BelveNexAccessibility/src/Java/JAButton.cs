@@ -2,7 +2,7 @@ using BelveNex.Resources.Accessibility;
 
 namespace BelveNex.Accessibility.Java
 {
-    class JAButton : JANode, IPressable
+    class JAButton : JANode, IReadOnlyText, IPressable
     {
         public JAButton(JAWindow window, int vmId, long context)
             : base(window, vmId, context)

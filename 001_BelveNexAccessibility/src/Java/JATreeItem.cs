@@ -43,6 +43,7 @@ namespace BelveNex.Accessibility.Java
 					if (parent == null) throw new AccessibilityException("Element has no parent");
 					if (value)
 					{
+						using (JANode tree = (JANode)TreeView) API.clearAccessibleSelectionFromContext(VmId, tree.Context);
 						API.addAccessibleSelectionFromContext(VmId, parent.Context, Info.indexInParent);
 					}
 					else

@@ -189,6 +189,28 @@ namespace BelveNex.Plugins.Crm.Client
             }
         }
 
+        /// <summary>
+        /// The Utilities.GetAttributeTypes name of a server's attribute type; a type none of them
+        /// stands for keeps the server's name.
+        /// </summary>
+        private static string ToTypeName(AttributeTypeCode? type)
+        {
+            switch (type)
+            {
+                case AttributeTypeCode.String: case AttributeTypeCode.Memo: case AttributeTypeCode.EntityName: return "string";
+                case AttributeTypeCode.Integer: return "int";
+                case AttributeTypeCode.Decimal: return "decimal";
+                case AttributeTypeCode.Double: return "double";
+                case AttributeTypeCode.Money: return "money";
+                case AttributeTypeCode.Boolean: return "bool";
+                case AttributeTypeCode.DateTime: return "datetime";
+                case AttributeTypeCode.Picklist: case AttributeTypeCode.State: case AttributeTypeCode.Status: return "optionset";
+                case AttributeTypeCode.Lookup: case AttributeTypeCode.Customer: case AttributeTypeCode.Owner: return "lookup";
+                case AttributeTypeCode.Uniqueidentifier: return "guid";
+                default: return type.ToString();
+            }
+        }
+
         private static Entity ToEntity(string entityLogicalName, List<AttributeConstruct> attributes)
         {
             Entity entity = new Entity(entityLogicalName);
@@ -301,7 +323,7 @@ namespace BelveNex.Plugins.Crm.Client
             return found.EntityMetadata.Attributes.Select(attribute => new ItemConstruct
             {
                 Name = attribute.LogicalName,
-                Type = attribute.AttributeType.ToString(),
+                Type = ToTypeName(attribute.AttributeType),
                 Description = attribute.DisplayName != null && attribute.DisplayName.UserLocalizedLabel != null ? attribute.DisplayName.UserLocalizedLabel.Label : string.Empty
             }).ToList();
         }

@@ -194,6 +194,7 @@ namespace SBASCommon
 			FCancelled = false;
 			ValidateSettings(Data);
 			Stamp(ref FMessageID, ref FDate);
+			FContentDigestAlgorithm = FReceiptRequest.FDigestAlgorithm;
 			if (FDataEncoding == TSBASDataTransferEncoding.dteAuto)
 				FDataEncoding = DetectDataEncoding(Data);
 
@@ -202,6 +203,7 @@ namespace SBASCommon
 			TElMessageHeader Header = new TElMessageHeader();
 			AssembleHeader(Header, __Global.hsData);
 			Header.Write(Entity, true);
+			int DataStart = (int)Entity.Position;
 			if (FDataEncoding == TSBASDataTransferEncoding.dteBase64)
 				using (SBMIMEEnc.TElBase64Stream Encoder = new SBMIMEEnc.TElBase64Stream(Entity, -1, 0))
 				{
@@ -211,7 +213,8 @@ namespace SBASCommon
 			else
 				Data.CopyTo(Entity);
 
-			byte[] DataEntity = Entity.ToArray();
+			// A plain message's data fields stand among the message's own, so its MIC is over the data alone.
+			byte[] DataEntity = FCompression.Enabled || FSignature.Enabled || FEncryption.FEnabled ? Entity.ToArray() : new MemoryStream(Entity.GetBuffer(), DataStart, (int)Entity.Length - DataStart).ToArray();
 			if (FCompression.Enabled)
 			{
 				DoStepStart(TSBASMessageProcessingStep.mpsCompressing, true);
@@ -227,10 +230,10 @@ namespace SBASCommon
 			if (FSignature.Enabled)
 			{
 				DoStepStart(TSBASMessageProcessingStep.mpsSigning, true);
+				FContentDigest = Digest(FContentDigestAlgorithm, Entity.ToArray());
 				Entity = Sign(FSignature, Entity);
 				if (FCancelled)
 					return;
-				FContentDigest = FSignature.FDigest;
 			}
 			else
 				FContentDigest = Digest(FContentDigestAlgorithm, DataEntity);
@@ -311,7 +314,7 @@ namespace SBASCommon
 				break;
 			}
 			if (FContentDigest.Length == 0)
-				FContentDigest = Digest(FContentDigestAlgorithm, Entity.ToArray());
+				FContentDigest = Digest(FContentDigestAlgorithm, Level == __Global.hsMessage ? new MemoryStream(Entity.GetBuffer(), (int)Entity.Position, (int)(Entity.Length - Entity.Position)).ToArray() : Entity.ToArray());
 
 			DoStepStart(TSBASMessageProcessingStep.mpsDecodingData, false);
 			Scopes = __Global.hsData;
