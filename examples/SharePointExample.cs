@@ -29,7 +29,7 @@ namespace Examples
 			Console.WriteLine("item " + item.FieldCount + " fields, field 1: " + item.FieldName + "=" + item.FieldValue);
 			try { item.FieldIndex = 2; }
 			catch (InSPException error) { Console.WriteLine("item field 2: " + error.Code + " " + error.Message); }
-			Show(new Splist { URL = url, User = "bob", Timeout = 20 }, c => c.Start("Tasks", 10));
+			Show(new Splist { URL = url, User = "bob", Timeout = 20, SharePointVersion = SplistSharePointVersions.spvSharePointFoundation2010 }, c => c.Start("Tasks", 10));
 			Show(new Spdocuments { URL = url, User = "carol", DocumentLibrary = "Shared Documents" }, c => c.List());
 			Show(new Spsearch { URL = url, User = "dave" }, c => c.Search("quarterly report"));
 			Show(new Spadmin { URL = url, User = "erin" }, c => c.ListUsers());

@@ -110,6 +110,7 @@ namespace nsoftware.InSP {
             try {
                 obj = new nsoftware.core.ibr30br(this, this);
                 obj.l(4);
+                obj.c0(true);
                 obj.l("");
                 obj.an(60);
                 obj.j("");
@@ -398,6 +399,16 @@ namespace nsoftware.InSP {
             return (this.Firewall != null);
         }
 
+        [Category("SPList")]
+        [Description("A collection of list columns.")]
+        [Browsable(true)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public SPPropertyList ListColumns { 
+            get
+            {
+                return new SPPropertyList(obj.i4(), false);
+            }
+        }
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("A collection of list items.")]
@@ -422,6 +433,16 @@ namespace nsoftware.InSP {
             }
         }
 
+        [Browsable(true)]
+        [Description("A collection of result properties.")]
+        [Category("SPList")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        public SPPropertyList ResultProperties { 
+            get
+            {
+                return new SPPropertyList(obj.p0(), false);
+            }
+        }
         [Category("SPList")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("A set of properties related to proxy access.")]
@@ -452,6 +473,18 @@ namespace nsoftware.InSP {
             return (this.Proxy != null);
         }
 
+        [Description("The reason for the last status.")]
+        [Category("SPList")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [Browsable(true)]
+        [ReadOnly(true)]
+        public string StatusCode
+        {
+            get
+            {
+                return obj.x0();
+            }
+        }
 
         [Editor(typeof(CertificateUITypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -558,6 +591,19 @@ namespace nsoftware.InSP {
             }
         }
 
+        [Category("SPList")]
+        [DefaultValue(false)]
+        [Browsable(true)]
+        [Description("List view was elided by configuration settings.")]
+        [ReadOnly(true)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool ElidedList
+        {
+            get
+            {
+                return obj.a5();
+            }
+        }
         [Description("The current status of the component.")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [ReadOnly(true)]
@@ -596,7 +642,53 @@ namespace nsoftware.InSP {
             }
         }
 
+        [DefaultValue(true)]
+        [Browsable(true)]
+        [Description("Whether or not to include encodings in property grid.")]
+        [Category("SPList")]
+        public bool ShowEncodings
+        {
+            get
+            {
+                return obj.e0();
+            }
+            set
+            {
+                try
+                {
+                    obj.c0(value);
+                    
+                }
+                catch (ibr30b6 e)
+                {
+                    throw new InSPSplistException(e);
+                }
+            }
+        }
 
+        [Description("The SharePoint version.")]
+        [DefaultValue(SplistSharePointVersions.spvWSS2007)]
+        [Category("SPList")]
+        [Browsable(true)]
+        public SplistSharePointVersions SharePointVersion
+        {
+            get
+            {
+                return (SplistSharePointVersions) obj.j0();
+            }
+            set
+            {
+                try
+                {
+                    obj.g0((int)value);
+                    
+                }
+                catch (ibr30b6 e)
+                {
+                    throw new InSPSplistException(e);
+                }
+            }
+        }
         [Category("SPList")]
         [Browsable(true)]
         [Description("A timeout for the component.")]
@@ -700,6 +792,17 @@ namespace nsoftware.InSP {
                 throw new InSPSplistException(ex);
             }
         }
+        public string GetStatus() {
+            if (!this.rtk_pass) {
+                ibr30gi.a(14, typeof(Splist), this.rtk);
+                this.rtk_pass = true;
+            }
+            try {
+                return obj.k0();
+            } catch (ibr30b6 ex) {
+                throw new InSPSplistException(ex);
+            }
+        }
         public void Interrupt() {
             if (!this.rtk_pass) {
                 ibr30gi.a(14, typeof(Splist), this.rtk);
@@ -718,6 +821,17 @@ namespace nsoftware.InSP {
             }
             try {
                 obj.e();
+            } catch (ibr30b6 ex) {
+                throw new InSPSplistException(ex);
+            }
+        }
+        public void ResultItem(int resultIndex) {
+            if (!this.rtk_pass) {
+                ibr30gi.a(14, typeof(Splist), this.rtk);
+                this.rtk_pass = true;
+            }
+            try {
+                obj.e1(resultIndex);
             } catch (ibr30b6 ex) {
                 throw new InSPSplistException(ex);
             }

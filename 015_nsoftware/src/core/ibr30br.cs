@@ -15,6 +15,12 @@ namespace nsoftware.core {
         private ibr30dr subfolder = new ibr30dr();
         private ibr30dr pagingToken = new ibr30dr();
         private ibr30e8 localFile = new ibr30e8();
+        private nsoftware.core.j2cs.ibr30b columns = new j2cs.ibr30b();
+        private nsoftware.core.j2cs.ibr30b resultProperties = new j2cs.ibr30b();
+        private ibr30dr status = new ibr30dr();
+        private ibr30dr statusReason = new ibr30dr();
+        private bool showEncodings, elidedList;
+        private int version;
 
         public ibr30br(Object owner, Object config) : base(owner, config) {
             if(owner is ibr30eg) events = (ibr30eg) owner;
@@ -33,8 +39,13 @@ namespace nsoftware.core {
             rowLimit.j("");
             subfolder.j("");
             returnItems = false;
+            elidedList = false;
+            status.b();
+            statusReason.b();
 
             items.Clear();
+            columns.Clear();
+            resultProperties.Clear();
             base.e();
         }
 
@@ -112,6 +123,8 @@ namespace nsoftware.core {
             CheckListName();
 
             items.Clear();
+            columns.Clear();
+            resultProperties.Clear();
 
             d("GetListItems", response);
             g("listName", listName.a());
@@ -167,6 +180,7 @@ namespace nsoftware.core {
                 nextPage.a(from, (to > 0) ? to : nextPage.e());
                 nextPageId.j( nextPage.a() );
             }            
+            elidedList = nextPageId.e() > 0;
 
             int itemCount = an();
             for(int index = 0; index < itemCount; index++ ) {
@@ -184,6 +198,7 @@ namespace nsoftware.core {
                     item.c();
                     item.b( h(field) );
                     item.c( i(field) );
+                    AddColumn( h(field) );
                 }
 
                 rawEntry.j( a0() );
@@ -222,6 +237,28 @@ namespace nsoftware.core {
 
             q(remoteFile);
             n(1);
+        }
+
+        // The columns of the items listed: each field name once, in the order first met.
+        private void AddColumn(String name) {
+            for(int index = 0; index < columns.a(); index++)
+                if(((ibr30f2) columns.d(index)).b() == name) return;
+            ibr30f2 column = new ibr30f2();
+            column.a(name);
+            columns.Add(column);
+        }
+
+        // Chooses one listed item; its fields are the result properties.
+        public void e1(int index) {
+            if(index < 0 || index >= items.a()) throw new ibr30b6(912, "The index is out of range.");
+            ibr30b7 item = (nsoftware.core.ibr30b7) items.d(index);
+            resultProperties.Clear();
+            for(int field = 0; field < item.d(); field++) {
+                item.b(field);
+                ibr30f2 property = new ibr30f2();
+                property.a( item.a() );
+                resultProperties.Add(property);
+            }
         }
 
         private void CheckListName() {
@@ -310,6 +347,15 @@ namespace nsoftware.core {
 
         public nsoftware.core.j2cs.ibr30b c() { return items; }
         public String d() { return listName.a(); }
+        public nsoftware.core.j2cs.ibr30b i4() { return columns; }
+        public nsoftware.core.j2cs.ibr30b p0() { return resultProperties; }
+        public String k0() { return status.a(); }
+        public String x0() { return statusReason.a(); }
+        public bool a5() { return elidedList; }
+        public bool e0() { return showEncodings; }
+        public void c0(bool value) { showEncodings = value; }
+        public int j0() { return version; }
+        public void g0(int value) { version = value; }
         public String j() { return nextPageId.a(); }
         public String i() { return query.a(); }
         public void f(String value) { listName.j(value); }
@@ -326,6 +372,8 @@ namespace nsoftware.core {
 
         public override void c9(int code, String description) {
             base.c9(code, description);
+            status.j("" + code);
+            statusReason.j(description);
 
             if(events != null) events.f(code, description);
         }
