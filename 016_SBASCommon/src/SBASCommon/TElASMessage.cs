@@ -203,7 +203,7 @@ namespace SBASCommon
 			TElMessageHeader Header = new TElMessageHeader();
 			AssembleHeader(Header, __Global.hsData);
 			Header.Write(Entity, true);
-			int DataStart = (int)Entity.Position;
+			long DataStart = Entity.Position;
 			if (FDataEncoding == TSBASDataTransferEncoding.dteBase64)
 				using (SBMIMEEnc.TElBase64Stream Encoder = new SBMIMEEnc.TElBase64Stream(Entity, -1, 0))
 				{
@@ -214,7 +214,7 @@ namespace SBASCommon
 				Data.CopyTo(Entity);
 
 			// A plain message's data fields stand among the message's own, so its MIC is over the data alone.
-			byte[] DataEntity = FCompression.Enabled || FSignature.Enabled || FEncryption.FEnabled ? Entity.ToArray() : new MemoryStream(Entity.GetBuffer(), DataStart, (int)Entity.Length - DataStart).ToArray();
+			byte[] DataEntity = FCompression.Enabled || FSignature.Enabled || FEncryption.FEnabled ? Entity.ToArray() : Rest(Entity, DataStart);
 			if (FCompression.Enabled)
 			{
 				DoStepStart(TSBASMessageProcessingStep.mpsCompressing, true);
@@ -314,7 +314,7 @@ namespace SBASCommon
 				break;
 			}
 			if (FContentDigest.Length == 0)
-				FContentDigest = Digest(FContentDigestAlgorithm, Level == __Global.hsMessage ? new MemoryStream(Entity.GetBuffer(), (int)Entity.Position, (int)(Entity.Length - Entity.Position)).ToArray() : Entity.ToArray());
+				FContentDigest = Digest(FContentDigestAlgorithm, Level == __Global.hsMessage ? Rest(Entity, Entity.Position) : Entity.ToArray());
 
 			DoStepStart(TSBASMessageProcessingStep.mpsDecodingData, false);
 			Scopes = __Global.hsData;
@@ -397,6 +397,12 @@ namespace SBASCommon
 			byte[] Signed = new byte[Parts[1]];
 			Array.Copy(Whole, Parts[0], Signed, 0, Parts[1]);
 			return Signed;
+		}
+
+		/// <summary>The bytes of a stream from a position to its end.</summary>
+		internal static byte[] Rest(MemoryStream Stream, long From)
+		{
+			return new MemoryStream(Stream.GetBuffer(), (int)From, (int)(Stream.Length - From)).ToArray();
 		}
 
 		/// <summary>The digest (MIC) of a content with the algorithm given.</summary>
