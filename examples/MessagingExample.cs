@@ -108,7 +108,7 @@ namespace Examples
 		static TElCustomCertStorage Storage(byte[] PublicPart) { return Storage(new X509Certificate2(PublicPart)); }
 
 		// A self-signed RSA certificate with its key (BouncyCastle: Mono has no CertificateRequest).
-		internal static X509Certificate2 MakeCertificate(string Name)
+		static X509Certificate2 MakeCertificate(string Name)
 		{
 			RsaKeyPairGenerator Generator = new RsaKeyPairGenerator();
 			Generator.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
