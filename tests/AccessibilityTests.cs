@@ -44,7 +44,7 @@ namespace Tests
 			Assert.Equal("Report 1", Titles(Engine.FindWindows(null, "MDIDoc", null)));
 			Assert.Equal("Java Console", Titles(Engine.FindWindows(null, null, SampleDesktop.JavaWindow.Handle.ToString())));
 			Assert.Empty(Engine.FindWindows("Invoice*", null, null));
-			Assert.Empty(Engine.FindWindows(null, null, null));
+			Assert.Equal("Documents,Java Console,Order Entry,Report 1", Titles(Engine.FindWindows(null, null, null)));
 		}
 
 		[Fact]

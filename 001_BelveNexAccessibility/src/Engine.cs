@@ -114,6 +114,10 @@ namespace BelveNex.Accessibility
                     filtered.Add(window);
                 }
             }
+            else
+            {
+                filtered.AddRange(windows);
+            }
 
             // return the filtered windows
             return filtered;
