@@ -8,7 +8,7 @@ namespace BelveNex.Accessibility.UI.Controls
 		public ObjectSelectionChangedEventArgs(INode node)
 		{
 			Selected = null;
-			UnderCursor = null;
+			UnderCursor = node;
 		}
 
 
