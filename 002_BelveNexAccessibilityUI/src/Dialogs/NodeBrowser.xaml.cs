@@ -143,7 +143,7 @@ namespace BelveNex.Accessibility.UI.Dialogs
                                      };
                 Worker.RunWorkerCompleted += (s, args) =>
                                                  {
-                                                     if (args.Error != null)
+                                                     if (args.Error != null || IsClosing)
                                                          PurgeTreeNode(root, SelectedWindow);
 
                                                      if (!IsClosing)
