@@ -77,8 +77,10 @@ namespace Belvenex.Plugins.AzureStorage.Client
             // are used with HTTP or HTTPS as chosen.
             if (!string.IsNullOrEmpty(config.BlobEndpoint) || !string.IsNullOrEmpty(config.QueueEndpoint) || !string.IsNullOrEmpty(config.TableEndpoint))
             {
-                cloudStorageAccount = new CloudStorageAccount(credentials, new Uri(config.BlobEndpoint),
-                                        new Uri(config.QueueEndpoint), new Uri(config.TableEndpoint));
+                cloudStorageAccount = new CloudStorageAccount(credentials,
+                                        string.IsNullOrEmpty(config.BlobEndpoint) ? null : new Uri(config.BlobEndpoint),
+                                        string.IsNullOrEmpty(config.QueueEndpoint) ? null : new Uri(config.QueueEndpoint),
+                                        string.IsNullOrEmpty(config.TableEndpoint) ? null : new Uri(config.TableEndpoint));
             }
             else
                 cloudStorageAccount = new CloudStorageAccount(credentials, useHttps);
@@ -331,9 +333,11 @@ namespace Belvenex.Plugins.AzureStorage.Client
             CloudQueue queue = queueClient.GetQueueReference(queueName);
 
             CloudQueueMessage msg = null;
+            HashSet<string> seenIds = new HashSet<string>();
             bool continueLoop = true;
-            // Reads one message per pass until none is visible; each read message is hidden for
-            // its visibility timeout, so the loop ends once every visible message has been taken.
+            // Reads one message per pass until none is visible or an already read message comes
+            // back; each read message is hidden for its visibility timeout, so the loop ends once
+            // every visible message has been taken.
             while (continueLoop)
             {
                 if (string.IsNullOrEmpty(visibilityTimeout))
@@ -346,7 +350,7 @@ namespace Belvenex.Plugins.AzureStorage.Client
                     msg = queue.GetMessage(visTimeout);
                 }
 
-                if (msg != null)
+                if (msg != null && seenIds.Add(msg.Id))
                 {
                     WriteMessageInResultSegment(resultDataset, msg);
 
