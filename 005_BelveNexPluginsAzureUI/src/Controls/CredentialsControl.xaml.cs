@@ -428,14 +428,17 @@ namespace BelveNex.Plugins.Azure.UI.Controls
             var proxy = new ProxyConstruct();
             proxy.Type = (ProxyType)cmbProxyType.SelectedIndex;
             // Server, port and credentials are copied only for Manual. Username and password are
-            // taken from the boxes whether or not the auth check box is ticked, and the port text
+            // taken from the boxes only when the auth check box is ticked, and the port text
             // is parsed like the timeout.
             if (proxy.Type == ProxyType.Http)
             {
                 proxy.Server = txtProxyServer.Text;
                 proxy.Port = Convert.ToInt32(txtProxyPort.Text);
-                proxy.Username = txtProxyUsername.Text;
-                proxy.Password = txtProxyPassword.Password;
+                if (this.chbUseProxyAuth.IsChecked == true)
+                {
+                    proxy.Username = txtProxyUsername.Text;
+                    proxy.Password = txtProxyPassword.Password;
+                }
             }
             config.Proxy = proxy;
 
