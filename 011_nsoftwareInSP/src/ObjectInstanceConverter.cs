@@ -44,7 +44,7 @@ namespace nsoftware.InSP
                   PropertyDescriptorCollection propertyCollection = TypeDescriptor.GetProperties(value);
                   for (int i = 0; i < properties.Length; i++) {
                      arguments[i] = propertyCollection[properties[i]].GetValue(value);
-                     types[i] = arguments[i].GetType();
+                     types[i] = arguments[i] != null ? arguments[i].GetType() : propertyCollection[properties[i]].PropertyType;
          if (types[i] == typeof(byte[])) {
              types[i] = typeof(string);
          }
