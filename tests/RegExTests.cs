@@ -28,7 +28,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BadPatternSetsErrorAndKeepsTheLastGoodEngine()
+		public void BadPatternSetsErrorAndClearsTheEngine()
 		{
 			AMRegEx re = new AMRegEx();
 			Assert.False(re.Match("abc"));
@@ -43,8 +43,8 @@ namespace Tests
 			Assert.Equal(0, re.ErrorNumber);
 			Assert.Equal("", re.ErrorText);
 			re.Expression = "(";
-			Assert.True(re.Match("abc"));
-			Assert.Equal(0, re.ErrorNumber);
+			Assert.False(re.Match("abc"));
+			Assert.Equal(100, re.ErrorNumber);
 		}
 	}
 }

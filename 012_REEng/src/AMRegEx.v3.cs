@@ -59,11 +59,14 @@ namespace REEng
 				}
 				catch (ArgumentException argEx)
 				{
+					REEngine = null;
 					ErrorNumber_p = 100;
 					ErrorText_p = argEx.Message.Substring(0,1).ToUpper() +
 						argEx.Message.Substring(1,argEx.Message.Length - 1);
 				}
 			}
+			else
+				REEngine = null;
 		}
 
 		public bool RightToLeft
