@@ -182,7 +182,7 @@ namespace nsoftware.InSP
             nsoftware.core.j2cs.ibr30b res = new nsoftware.core.j2cs.ibr30b();
             for (int x = 0; x < Count; x++)
             {
-                res.Add(this[x].Clone());
+                res.Add(UnwrapHelper(this[x].Clone()));
             }
             return new SPColumnList(res, readOnly);
         }

@@ -184,7 +184,7 @@ namespace nsoftware.InSP
             nsoftware.core.j2cs.ibr30b res = new nsoftware.core.j2cs.ibr30b();
             for (int x = 0; x < Count; x++)
             {
-                res.Add(this[x].Clone());
+                res.Add(UnwrapHelper(this[x].Clone()));
             }
             return new SPPropertyList(res, readOnly);
         }
