@@ -297,13 +297,13 @@ namespace nsoftware.core
 			{	
 					ibr30eb userobj=((ibr30eb)userList.d(i));
 					tmpbuf.k("<User " + "Name='");
-					tmpbuf.k(userobj.h());					
+					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.h()));					
 					tmpbuf.k("'  " +  "LoginName='");					
-					tmpbuf.k(userobj.g());					
+					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.g()));					
 					tmpbuf.k("'  " +  "Email='");					
-					tmpbuf.k(userobj.i());					
+					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.i()));					
 					tmpbuf.k("'  " +  "Notes='");					
-					tmpbuf.k(userobj.c());					
+					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.c()));					
 					tmpbuf.k("'" +"/>");
 			}
 			tmpbuf.k("</Users>");
@@ -329,13 +329,13 @@ namespace nsoftware.core
 			{	
 					ibr30eb userobj=((ibr30eb)userList.d(i));
 					tmpbuf.k("<User " + "Name='");
-					tmpbuf.k(userobj.h());					
+					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.h()));					
 					tmpbuf.k("'  " +  "LoginName='");					
-					tmpbuf.k(userobj.g());					
+					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.g()));					
 					tmpbuf.k("'  " +  "Email='");					
-					tmpbuf.k(userobj.i());					
+					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.i()));					
 					tmpbuf.k("'  " +  "Notes='");					
-					tmpbuf.k(userobj.c());					
+					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.c()));					
 					tmpbuf.k("'" +"/>");
 			}
 			tmpbuf.k("</Users>");
