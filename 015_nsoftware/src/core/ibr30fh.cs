@@ -867,7 +867,7 @@ namespace nsoftware.core {
                 if (count > 0) {
                     if (this.filter != null) {
                         if (this.ap) {
-                            this.filter.ce(this.receiveBuffer, this.readPosition, count);
+                            this.filter.ce(this.receiveBuffer, this.writePosition, count);
                             this.ap = false;
                         } else {
                             this.filter.ce(this.filterBuffer, 0, count);
@@ -893,7 +893,14 @@ namespace nsoftware.core {
                     this.connectionState = 2;
                 }
                 this.k();
-            } catch {
+            } catch (Exception ex) {
+                try {
+                    if (this.connectionState == 1) {
+                        this.o();
+                    }
+                    this.w(new ibr30b6(ex));
+                } catch {
+                }
             }
         }
 
