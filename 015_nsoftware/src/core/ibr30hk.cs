@@ -97,7 +97,6 @@ internal class ibr30hk : ibr30a9 {
 		ibr30dr name = new ibr30dr();
 		name.j( remoteFile );
 		CheckLibrary();
-		ValidateFileNames( p() , remoteFile );
 		if( name.e() == 0 ) {
 			name.j( p() );
 			int backslash = name.a( '\\' );
@@ -109,6 +108,7 @@ internal class ibr30hk : ibr30a9 {
 				name.c( slash + 1 );
 			}
 		}
+		ValidateFileNames( p() , name.a() );
 		command.j( "method=put+document%3a5%2e0%2e2%2e6738&service_name=&document=[document_name=" );
 		command.f( library.a() );
 		command.k( "/" );
