@@ -56,7 +56,7 @@ namespace SBAS2
 			if (!System.Convert.ToBoolean(AS2NameNeedsQuoting(AS2Name)))
 			  return result;
 			for (i = 0; i <= ((result != null) ? result.Length : 0) - 1; i++)
-			  if (((((result[i] == '"') && ((i > 0) && (result[i - 1] != '\\')))) | ((result[i] == '\\') && ((i > 0) && (result[i - 1] != '\\')))))
+			  if (((((result[i] == '"') && ((i == 0) || (result[i - 1] != '\\')))) | ((result[i] == '\\') && ((i == 0) || (result[i - 1] != '\\')))))
 			  {
 				result = result.Insert(i, "\\");
 				i += 1;
@@ -250,7 +250,7 @@ namespace SBASCommon
 					i = Protocol.IndexOf(',');
 					if (i >= 0)
 					{
-						S = Protocol.Substring(0, i);
+						S = Protocol.Substring(0, i).TrimEnd();
 						Protocol = Protocol.Remove(0, i + 1).TrimStart();
 					}
 					if ((((S != null) ? S.Length : 0)) == 0)
