@@ -105,6 +105,8 @@ namespace SBAS2
 			FClient.OutgoingSpeedLimit = Source.FClient.OutgoingSpeedLimit;
 			FClient.SocketTimeout = Source.FClient.SocketTimeout;
 			FClient.SocketBinding.Assign(Source.FClient.SocketBinding);
+			FClient.UseIPv6 = Source.FClient.UseIPv6;
+			FClient.DNS.Assign(Source.FClient.DNS);
 		}
 		/// <summary>
 		/// Specifies the client socket binding.
