@@ -225,6 +225,7 @@ namespace SBAS2
 			FClient.SocksPort = Source.FClient.SocksPort;
 			FClient.SocksResolveAddress = Source.FClient.SocksResolveAddress;
 			FClient.SocksServer = Source.FClient.SocksServer;
+			FClient.SocksUseIPv6 = Source.FClient.SocksUseIPv6;
 			FClient.SocksUserCode = Source.FClient.SocksUserCode;
 			FClient.SocksVersion = Source.FClient.SocksVersion;
 			FClient.UseSocks = Source.FClient.UseSocks;
