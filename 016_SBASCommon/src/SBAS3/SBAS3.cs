@@ -70,7 +70,7 @@ namespace SBAS3
             int i;
             for (i = 0; i <= (res != null ? res.Length : 0) - 1; i++)
             {
-                if (((res[i] == '"') && ((i > 0) && (res[i - 1] != '\\'))) || ((res[i] == '\\') && ((i > 0) && (res[i - 1] != '\\'))))
+                if (((res[i] == '"') && ((i == 0) || (res[i - 1] != '\\'))) || ((res[i] == '\\') && ((i == 0) || (res[i - 1] != '\\'))))
                 {
                     res = res.Insert(i, "\\");
                     i++;
