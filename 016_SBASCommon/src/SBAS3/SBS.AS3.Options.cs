@@ -205,6 +205,7 @@ namespace SBAS3
       FClient.SocksResolveAddress = Source.FClient.SocksResolveAddress;
       FClient.SocksServer = Source.FClient.SocksServer;
       FClient.SocksUserCode = Source.FClient.SocksUserCode;
+      FClient.SocksUseIPv6 = Source.FClient.SocksUseIPv6;
       FClient.SocksVersion = Source.FClient.SocksVersion;
       FClient.UseSocks = Source.FClient.UseSocks;
     }
