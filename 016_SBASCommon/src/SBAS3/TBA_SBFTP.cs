@@ -476,6 +476,8 @@ namespace SBAS3
 			FClient.ModeZ = Source.FClient.ModeZ;
 			FClient.ModeZLevel = Source.FClient.ModeZLevel;
 			FClient.Options = Source.FClient.Options;
+			FClient.PassiveMode = Source.FClient.PassiveMode;
+			FClient.Password = Source.FClient.Password;
 			FClient.RemoteCodePage = Source.FClient.RemoteCodePage;
 			FClient.TransferType = Source.FClient.TransferType;
 			FClient.UseFEATCmd = Source.FClient.UseFEATCmd;
