@@ -242,6 +242,7 @@ namespace SBAS3
 		    FClient.TransferTimeout = Source.FClient.TransferTimeout;
 		    FClient.UseIPv6 = Source.FClient.UseIPv6;
 		    FClient.UseProxySettingsForDataChannel = Source.FClient.UseProxySettingsForDataChannel;
+		    FClient.DNS.Assign(Source.FClient.DNS);
 		}
 
 		#region Properties.
