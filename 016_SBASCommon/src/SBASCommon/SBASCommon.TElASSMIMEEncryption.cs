@@ -72,7 +72,11 @@ namespace SBASCommon
                         SBASUtils.__Global.CopyStream(Base64Stream, DecodeStream, 0, Size, false, InternalProgressHandler);
                         
                         if (FCancelled)
+                        {
+                            if (FOwner is TElASMessage)
+                                (FOwner as TElASMessage).ReleaseTempStream(ref DecodeStream, DecodeStreamFake);
                             return;
+                        }
                         Base64Stream.Flush();
                     }
                     finally
@@ -267,7 +271,7 @@ namespace SBASCommon
                 case 8202:
                     throw new EElASSMIMEEncryptionError(string.Format("Invalid key length: {0}. Value must be between 32 and 256 and should be multiple of 8", FBitsInKey), 9988, 0);
                 default:
-                    throw new EElASSMIMESignatureError("Internal error", 9984, 0);
+                    throw new EElASSMIMEEncryptionError("Internal error", 9984, 0);
             }
         }
         

@@ -98,7 +98,10 @@ namespace SBASCommon
 						);
 						
 						if (FCancelled)
+						{
+							((TElASMessage)FOwner).ReleaseTempStream(ref o, f);
 							return;
+						}
 
 						d.Flush();
 					}
