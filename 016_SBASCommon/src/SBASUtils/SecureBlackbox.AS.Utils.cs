@@ -73,6 +73,8 @@ public static Int64 CopyStream(System.IO.Stream Source, System.IO.Stream Dest, I
 		{
 			if (Count > 0)
 				BytesToRead = SBUtils.__Global.Min(Count, 8192);
+			else if (Count == 0)
+				break;
 			else
 				BytesToRead = 8192;
 			BytesRead = Source.Read(Buffer, 0, (int) BytesToRead);
