@@ -23,6 +23,9 @@ namespace Tests
 			Run("end_session", "SESSION='s'");
 			Assert.Throws<SessionNotFoundException>(() => OnSession("delete_queue", "QUEUE='" + prefix + "'"));
 			Run("delete_queue", Account(DevKey) + " QUEUE='" + prefix + "'");
+			string queueOnly = "ACCOUNTNAME='devstoreaccount1' PROTOCOL='http' ACCESSKEY='" + new AzureStorageAction().Encrypt(DevKey) + "' QUEUEENDPOINT='http://127.0.0.1:10001/devstoreaccount1'";
+			Run("create_queue", queueOnly + " QUEUE='" + prefix + "'");
+			Run("delete_queue", queueOnly + " QUEUE='" + prefix + "'");
 		}
 
 		[Fact]

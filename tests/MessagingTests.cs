@@ -193,6 +193,8 @@ namespace Tests
 			Assert.Equal("\"Partner \\\"A\\\"\"", SBAS2.__Global.QuoteAS2Name("Partner \"A\""));
 			Assert.Equal("Partner \"A\"", SBAS2.__Global.DequoteAS2Name("\"Partner \\\"A\\\"\""));
 			Assert.Equal("PartnerA", SBAS2.__Global.QuoteAS2Name("PartnerA"));
+			Assert.Equal("\"\\\"A\\\" B\"", SBAS2.__Global.QuoteAS2Name("\"A\" B"));
+			Assert.Equal("\"\\\"A\\\" B\"", SBAS3.__Global.QuoteAS3Name("\"A\" B"));
 			Assert.False(SBAS2.__Global.ValidAS2Name(new string('a', 129)));
 			Assert.False(SBAS2.__Global.ValidAS2Name("tab\tname"));
 			Assert.Equal("Partner A", SBAS3.__Global.DequoteAS3Name(SBAS3.__Global.QuoteAS3Name("Partner A")));
@@ -217,6 +219,9 @@ namespace Tests
 			Odd.AddField("Disposition-Notification-Options", "nothing", false);
 			Loaded.Load(Odd);
 			Assert.Equal(10019, Code);
+			Code = 0;
+			Loaded.Load(TElMessageHeader.Read(new MemoryStream(Encoding.ASCII.GetBytes("Disposition-Notification-To: mailto:mdn@a.example\r\nDisposition-Notification-Options: signed-receipt-protocol=required , pkcs7-signature; signed-receipt-micalg=optional, sha1\r\n\r\n"))));
+			Assert.Equal(0, Code);
 		}
 
 		static byte[] Written(TElMessageHeader Header)

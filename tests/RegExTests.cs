@@ -45,6 +45,9 @@ namespace Tests
 			re.Expression = "(";
 			Assert.False(re.Match("abc"));
 			Assert.Equal(100, re.ErrorNumber);
+			re.Expression = "b";
+			re.Expression = "";
+			Assert.False(re.Match("abc"));
 		}
 	}
 }

@@ -52,6 +52,8 @@ namespace Tests
 			SPColumn copy = (SPColumn)site.Columns[0].Clone();
 			copy.Name = "Other";
 			Assert.Equal("Region", site.Columns[0].Name);
+			SPColumnList columns = (SPColumnList)site.Columns.Clone();
+			Assert.Equal(1, columns.IndexOf(columns[1]));
 
 			Spadmin admin = new Spadmin();
 			admin.Groups.Add(new SPGroup { Name = "Editors", OwnerId = "alice", OwnerType = TOwnerTypes.otGroup });
@@ -91,6 +93,7 @@ namespace Tests
 			Assert.Equal(new object[] { "Region", "Sales region" }, descriptor.Arguments.Cast<object>());
 			SPColumn created = (SPColumn)descriptor.Invoke();
 			Assert.Equal("Region/Sales region", created.Name + "/" + created.DisplayName);
+			Assert.Null(((InstanceDescriptor)converter.ConvertTo(null, null, new SPColumn("Region", null), typeof(InstanceDescriptor))).Arguments.Cast<object>().Last());
 			Assert.Equal("(none)", converter.ConvertTo(null, null, null, typeof(string)));
 			Assert.Equal(typeof(SPColumn).FullName, converter.ConvertTo(null, null, column, typeof(string)));
 
