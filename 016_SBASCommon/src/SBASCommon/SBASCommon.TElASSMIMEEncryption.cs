@@ -60,9 +60,7 @@ namespace SBASCommon
                 if (FOwner != null && FOwner is TElASMessage)
                 {
                     ((FOwner as TElASMessage)).DoStepStart(TSBASMessageProcessingStep.mpsDecodingEncrypted, true);
-                    bool __tempDecodeStreamFake;
-                    (FOwner as TElASMessage).RequestTempStream(out DecodeStream, out __tempDecodeStreamFake);
-                    DecodeStreamFake = __tempDecodeStreamFake;
+                    (FOwner as TElASMessage).RequestTempStream(out DecodeStream, out DecodeStreamFake);
                 }
                 try
                 {
