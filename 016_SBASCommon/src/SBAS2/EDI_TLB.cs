@@ -209,7 +209,7 @@ namespace SBASCommon
 					s = "signed-receipt-micalg=";
 					if (string.Compare(f.Value, 0, s, 0, (s != null) ? s.Length : 0, true) != 0)
 					{
-						DoError(10024, "No supported receipt digest algorithm specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_NO_RECEIPT_DIGEST_ALGORITHM, "No supported receipt digest algorithm specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
 						LoadOptions(f.GetParamValue("signed-receipt-protocol"), "");
 					}
 					else
@@ -223,7 +223,7 @@ namespace SBASCommon
 					s = "signed-receipt-protocol=";
 					if (string.Compare(f.Value, 0, s, 0, (s != null) ? s.Length : 0, true) != 0)
 					{
-						DoError(10020, "No receipt signature protocol specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_NO_RECEIPT_SIGNATURE_PROTOCOL, "No receipt signature protocol specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
 						LoadOptions("", f.GetParamValue("signed-receipt-micalg"));
 					}
 					else
@@ -233,7 +233,7 @@ namespace SBASCommon
 					}
 				}
 				else
-					DoError(10019, "Receipt request options cannot be recognized", false, SBASCommon.TSBASDispositionModifier.dmFailure);
+					DoError(SBASConstants.__Global.SB_AS_MIME_INVALID_RECEIPT_REQUEST_OPTIONS, "Receipt request options cannot be recognized", false, SBASCommon.TSBASDispositionModifier.dmFailure);
 			}
 
 		 protected internal virtual void LoadOptions(string Protocol, string MicAlg)
@@ -254,19 +254,19 @@ namespace SBASCommon
 						Protocol = Protocol.Remove(0, i + 1).TrimStart();
 					}
 					if ((((S != null) ? S.Length : 0)) == 0)
-						DoError(10022, "No receipt signature protocol requirement specified", false, SBASCommon.TSBASDispositionModifier.dmError);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_NO_RECEIPT_SIGNATURE_PROTOCOL_REQUIREMENT, "No receipt signature protocol requirement specified", false, SBASCommon.TSBASDispositionModifier.dmError);
 					else
 						if (SBUtils.__Global.SameText(S, "required"))
 							FSignatureProtocolRequired = true;
 						else
 							if (!SBUtils.__Global.SameText(S, "optional"))
-								DoError(10023, string.Format("'{0}' is not a valid receipt signature protocol requirement", new object[]{S}), false, SBASCommon.TSBASDispositionModifier.dmError);
+								DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_RECEIPT_SIGNATURE_PROTOCOL_REQUIREMENT, string.Format("'{0}' is not a valid receipt signature protocol requirement", new object[]{S}), false, SBASCommon.TSBASDispositionModifier.dmError);
 
 					if (((Protocol != null) ? Protocol.Length : 0) == 0)
-						DoError(10020, "No receipt signature protocol specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_NO_RECEIPT_SIGNATURE_PROTOCOL, "No receipt signature protocol specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
 					else
 						if (!SBUtils.__Global.SameText(Protocol, "pkcs7-signature"))
-							DoError(10021, string.Format("'{0}' is not a valid receipt signature protocol", new object[]{Protocol}), false, SBASCommon.TSBASDispositionModifier.dmFailure);
+							DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_RECEIPT_SIGNATURE_PROTOCOL, string.Format("'{0}' is not a valid receipt signature protocol", new object[]{Protocol}), false, SBASCommon.TSBASDispositionModifier.dmFailure);
 				}
 
 				FDigestAlgorithm = SBASCommon.TSBASSignatureDigestAlgorithm.sdaSHA1;
@@ -305,7 +305,7 @@ namespace SBASCommon
 									continue;
 								}
 								else
-									DoError(10027, string.Format("'{0}' is not a valid receipt digest algorithm requirement", new object[]{S}), false, SBASCommon.TSBASDispositionModifier.dmError);
+									DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_RECEIPT_DIGEST_ALGORITHM_REQUIREMENT, string.Format("'{0}' is not a valid receipt digest algorithm requirement", new object[]{S}), false, SBASCommon.TSBASDispositionModifier.dmError);
 						}
 
 						if (SBUtils.__Global.SameText(S, "sha1"))
@@ -326,13 +326,13 @@ namespace SBASCommon
 									Algorithm = true;
 								}
 							else
-								DoError(10026, string.Format("'{0}' is not a valid receipt digest algorithm", new object[]{S}), false, SBASCommon.TSBASDispositionModifier.dmError);
+								DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_RECEIPT_DIGEST_ALGORITHM, string.Format("'{0}' is not a valid receipt digest algorithm", new object[]{S}), false, SBASCommon.TSBASDispositionModifier.dmError);
 					} while (!(((MicAlg != null) ? MicAlg.Length : 0) == 0));
 
 					if (!Required)
-						DoError(10025, "No receipt signature protocol requirement specified", false, SBASCommon.TSBASDispositionModifier.dmError);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_NO_RECEIPT_DIGEST_ALGORITHM_REQUIREMENT, "No receipt signature protocol requirement specified", false, SBASCommon.TSBASDispositionModifier.dmError);
 					if (!Algorithm)
-						DoError(10024, "No supported receipt digest algorithm specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_NO_RECEIPT_DIGEST_ALGORITHM, "No supported receipt digest algorithm specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
 				}
 			}
 

@@ -88,7 +88,7 @@ namespace SBAS2
 
 				if (!__Global.ValidAS2Name(FFrom))
 				{
-					ProcessError(TSBASDispositionModifier.dmWarning, 9992, 
+					ProcessError(TSBASDispositionModifier.dmWarning, SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 
 						String.Format("AS2From: '{0}' is not a valid AS2 name", FFrom), false);
 				}
 				
@@ -100,7 +100,7 @@ namespace SBAS2
 
 				if (!__Global.ValidAS2Name(FTo))
 				{
-					ProcessError(TSBASDispositionModifier.dmWarning, 9993, 
+					ProcessError(TSBASDispositionModifier.dmWarning, SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 
 						String.Format("AS2To: '{0}' is not a valid AS2 name", FTo), false);
 				}
 				
@@ -115,13 +115,13 @@ namespace SBAS2
 					{
 						if (!SBUtils.__Global.SameText(h.Value, "1.0"))
 						{
-							ProcessError(TSBASDispositionModifier.dmNone, 10000, 
+							ProcessError(TSBASDispositionModifier.dmNone, SBASConstants.__Global.SB_AS_ERROR_INVALID_VERSION, 
 								String.Format("AS2Version: '{0}' is not a valid AS2 protocol version", h.Value), false);
 						}
 					}
 				}
 				else
-					ProcessError(TSBASDispositionModifier.dmWarning, 10001, 
+					ProcessError(TSBASDispositionModifier.dmWarning, SBASConstants.__Global.SB_AS_ERROR_NO_VERSION, 
 						"No protocol version specified", false);
 			}
 		}
@@ -171,14 +171,14 @@ namespace SBAS2
 			base.ValidateSettings(Data);
 
 			if ((FFrom == null) || (FFrom.Length == 0))
-				throw new EElAS2MessageError("AS2From field cannot be empty", 9992, 0);
+				throw new EElAS2MessageError("AS2From field cannot be empty", SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 0);
 			if (!__Global.ValidAS2Name(FFrom))
-				throw new EElAS2MessageError(String.Format("AS2From: '{0}' is not a valid AS2 name", FFrom), 9992, 0);
+				throw new EElAS2MessageError(String.Format("AS2From: '{0}' is not a valid AS2 name", FFrom), SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 0);
 
 			if ((FTo == null) || (FTo.Length == 0))
-				throw new EElAS2MessageError("AS2To field cannot be empty", 9993, 0);
+				throw new EElAS2MessageError("AS2To field cannot be empty", SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 0);
 			if (!__Global.ValidAS2Name(FTo))
-				throw new EElAS2MessageError(String.Format("AS2To: '{0}' is not a valid AS2 name", FTo), 9993, 0);
+				throw new EElAS2MessageError(String.Format("AS2To: '{0}' is not a valid AS2 name", FTo), SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 0);
 		}
 
 		public TElAS2Message()

@@ -68,7 +68,7 @@ namespace SBAS2
 				}
 				if (!__Global.ValidAS2Name(FFrom))
 				{
-					ProcessError(9992, string.Format("AS2From: '{0}' is not a valid AS2 name", FFrom), false);
+					ProcessError(SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, string.Format("AS2From: '{0}' is not a valid AS2 name", FFrom), false);
 				}
 
 				hdr = Header.GetField("AS2-To", 0);
@@ -79,7 +79,7 @@ namespace SBAS2
 				}
 				if (!__Global.ValidAS2Name(FTo))
 				{
-					ProcessError(9993, string.Format("AS2To: '{0}' is not a valid AS2 name", FTo), false);
+					ProcessError(SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, string.Format("AS2To: '{0}' is not a valid AS2 name", FTo), false);
 				}
 
 				hdr = Header.GetField("AS2-Version", 0);
@@ -94,13 +94,13 @@ namespace SBAS2
 					{
 						if (!SBUtils.__Global.SameText(hdr.Value, "1.0"))
 						{
-							ProcessError(10000, string.Format("AS2Version: '{0}' is not a valid AS2 protocol version", hdr.Value), false);
+							ProcessError(SBASConstants.__Global.SB_AS_ERROR_INVALID_VERSION, string.Format("AS2Version: '{0}' is not a valid AS2 protocol version", hdr.Value), false);
 						}
 					}
 				}
 				else
 				{
-					ProcessError(10001, "No protocol version specified", false);
+					ProcessError(SBASConstants.__Global.SB_AS_ERROR_NO_VERSION, "No protocol version specified", false);
 				}
 			}
 		}
@@ -119,19 +119,19 @@ namespace SBAS2
 			base.ValidateSettings();
 			if ((FFrom ?? "").Length == 0)
 			{
-				throw new EElAS2MessageError("AS2From field cannot be empty", 9992, 0);
+				throw new EElAS2MessageError("AS2From field cannot be empty", SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 0);
 			}
 			if (!__Global.ValidAS2Name(FFrom))
 			{
-				throw new EElAS2MessageError(string.Format("AS2From: '{0}' is not a valid AS2 name", FFrom), 9992, 0);
+				throw new EElAS2MessageError(string.Format("AS2From: '{0}' is not a valid AS2 name", FFrom), SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 0);
 			}
 			if ((FTo ?? "").Length == 0)
 			{
-				throw new EElAS2MessageError("AS2To field cannot be empty", 9993, 0);
+				throw new EElAS2MessageError("AS2To field cannot be empty", SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 0);
 			}
 			if (!__Global.ValidAS2Name(FTo))
 			{
-				throw new EElAS2MessageError(string.Format("AS2To: '{0}' is not a valid AS2 name", FTo), 9993, 0);
+				throw new EElAS2MessageError(string.Format("AS2To: '{0}' is not a valid AS2 name", FTo), SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 0);
 			}
 		}
 

@@ -156,13 +156,13 @@ namespace SBAS3
                 if (Field != null)
                     FFrom = __Global.DequoteAS3Name(Field.Value);
                 if (!__Global.ValidAS3Name(FFrom))
-                    ProcessError(TSBASDispositionModifier.dmFatal, 9992, string.Format("AS3From: \'{0}\' is not a valid AS3 name", FFrom), false);
+                    ProcessError(TSBASDispositionModifier.dmFatal, SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, string.Format("AS3From: \'{0}\' is not a valid AS3 name", FFrom), false);
                 Field = Header.GetField("AS3-To", 0);
                 FTo = "";
                 if (Field != null)
                     FTo = __Global.DequoteAS3Name(Field.Value);
                 if (!__Global.ValidAS3Name(FTo))
-                    ProcessError(TSBASDispositionModifier.dmFatal, 9993, string.Format("AS3To: \'{0}\' is not a valid AS3 name", FTo), false);
+                    ProcessError(TSBASDispositionModifier.dmFatal, SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, string.Format("AS3To: \'{0}\' is not a valid AS3 name", FTo), false);
                 Field = Header.GetField("AS3-Version", 0);
                 // Defaults to 1.0 so that a missing or unrecognised version field still leaves a
                 // defined value.
@@ -175,10 +175,10 @@ namespace SBAS3
                     if (SBUtils.__Global.SameText(Field.Value, "1.1") || SBUtils.__Global.SameText(Field.Value, "1.2"))
                         FVersion = TSBAS3Version.as3Ver11;
                     else if (!SBUtils.__Global.SameText(Field.Value, "1.0"))
-                        ProcessError(TSBASDispositionModifier.dmWarning, 10000, string.Format("AS3Version: \'{0}\' is not a valid AS3 protocol version", Field.Value), false);
+                        ProcessError(TSBASDispositionModifier.dmWarning, SBASConstants.__Global.SB_AS_ERROR_INVALID_VERSION, string.Format("AS3Version: \'{0}\' is not a valid AS3 protocol version", Field.Value), false);
                 }
                 else
-                    ProcessError(TSBASDispositionModifier.dmWarning, 10001, "No protocol version specified", false);
+                    ProcessError(TSBASDispositionModifier.dmWarning, SBASConstants.__Global.SB_AS_ERROR_NO_VERSION, "No protocol version specified", false);
             }
         }
 
@@ -241,13 +241,13 @@ namespace SBAS3
             // Null and "" both count as length 0, so either gives the "cannot be empty" message
             // instead of reaching ValidAS3Name.
             if (((FFrom != null) ? FFrom.Length : 0) == 0)
-                throw new EElAS3MessageError("AS3From field cannot be empty", 9992, 0);
+                throw new EElAS3MessageError("AS3From field cannot be empty", SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 0);
             if (!__Global.ValidAS3Name(FFrom))
-                throw new EElAS3MessageError(string.Format("AS3From: \'{0}\' is not a valid AS3 name", FFrom), 9992, 0);
+                throw new EElAS3MessageError(string.Format("AS3From: \'{0}\' is not a valid AS3 name", FFrom), SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 0);
             if (((FTo != null) ? FTo.Length : 0) == 0)
-                throw new EElAS3MessageError("AS3To field cannot be empty", 9993, 0);
+                throw new EElAS3MessageError("AS3To field cannot be empty", SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 0);
             if (!__Global.ValidAS3Name(FTo))
-                throw new EElAS3MessageError(string.Format("AS3To: \'{0}\' is not a valid AS3 name", FTo), 9993, 0);
+                throw new EElAS3MessageError(string.Format("AS3To: \'{0}\' is not a valid AS3 name", FTo), SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 0);
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace SBAS3
                 }
                 if (!__Global.ValidAS3Name(FFrom))
                 {
-                    ProcessError(9992, string.Format("AS3From: '{0}' is not a valid AS3 name",
+                    ProcessError(SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, string.Format("AS3From: '{0}' is not a valid AS3 name",
                         vararr0 = new string[] { FFrom }), false);
                 }
 
@@ -71,7 +71,7 @@ namespace SBAS3
                 }
                 if (!__Global.ValidAS3Name(FTo))
                 {
-                    ProcessError(9993, string.Format("AS3To: '{0}' is not a valid AS3 name",
+                    ProcessError(SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, string.Format("AS3To: '{0}' is not a valid AS3 name",
                         vararr0 = new string[] { FTo }), false);
                 }
 
@@ -87,14 +87,14 @@ namespace SBAS3
                     }
                     else if (!SBUtils.__Global.SameText(fld.Value, "1.0"))
                     {
-                        ProcessError(10000, string.Format(
+                        ProcessError(SBASConstants.__Global.SB_AS_ERROR_INVALID_VERSION, string.Format(
                             "AS3Version: '{0}' is not a valid AS3 protocol version",
                             vararr0 = new string[] { fld.Value }), false);
                     }
                 }
                 else
                 {
-                    ProcessError(10001, "No protocol version specified", false);
+                    ProcessError(SBASConstants.__Global.SB_AS_ERROR_NO_VERSION, "No protocol version specified", false);
                 }
 			}
 		}
@@ -115,22 +115,22 @@ namespace SBAS3
 
 			if (((FFrom != null) ? FFrom.Length : 0) == 0)
 			{
-				throw new EElAS3MessageError("AS3From field cannot be empty", 9992, 0);
+				throw new EElAS3MessageError("AS3From field cannot be empty", SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 0);
 			}
 
 			if (!__Global.ValidAS3Name(FFrom))
 			{
-				throw new EElAS3MessageError(string.Format("AS3From: '{0}' is not a valid AS3 name", FFrom), 9992, 0);
+				throw new EElAS3MessageError(string.Format("AS3From: '{0}' is not a valid AS3 name", FFrom), SBASConstants.__Global.SB_AS_ERROR_INVALID_ORIGINATOR, 0);
 			}
 
 			if (((FTo != null) ? FTo.Length : 0) == 0)
 			{
-				throw new EElAS3MessageError("AS3To field cannot be empty", 9993, 0);
+				throw new EElAS3MessageError("AS3To field cannot be empty", SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 0);
 			}
 
 			if (!__Global.ValidAS3Name(FTo))
 			{
-				throw new EElAS3MessageError(string.Format("AS3To: '{0}' is not a valid AS3 name", FTo), 9993, 0);
+				throw new EElAS3MessageError(string.Format("AS3To: '{0}' is not a valid AS3 name", FTo), SBASConstants.__Global.SB_AS_ERROR_INVALID_RECIPIENT, 0);
 			}
 		}
 		

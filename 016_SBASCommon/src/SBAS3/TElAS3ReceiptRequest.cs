@@ -19,7 +19,7 @@ namespace SBAS3
 		{
 			if (URL == "")
 			{
-				DoError(9989, "No receipt request destination address or URL specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
+				DoError(SBASConstants.__Global.SB_AS_ERROR_NO_RECEIPT_TARGET, "No receipt request destination address or URL specified", false, SBASCommon.TSBASDispositionModifier.dmFailure);
 				return;
 			}
 			
@@ -32,7 +32,7 @@ namespace SBAS3
 			
 			if (((FURL != null) ? FURL.Length : 0) == 0)
 			{
-				throw new SBASCommon.EElASReceiptRequestError("No receipt request destination address or URL specified", 9989, 0);
+				throw new SBASCommon.EElASReceiptRequestError("No receipt request destination address or URL specified", SBASConstants.__Global.SB_AS_ERROR_NO_RECEIPT_TARGET, 0);
 			}
 		}
 		

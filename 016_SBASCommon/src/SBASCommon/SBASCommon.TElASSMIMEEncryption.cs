@@ -118,7 +118,7 @@ namespace SBASCommon
                             return;
                         
                         if (Result != 0)
-                            DoError(10035, string.Format("Message decryption failed with error code: 0x{0:x4}", Result), true, TSBASDispositionModifier.dmError);
+                            DoError(SBASConstants.__Global.SB_AS_ERROR_DECRYPTION_FAILED, string.Format("Message decryption failed with error code: 0x{0:x4}", Result), true, TSBASDispositionModifier.dmError);
                         DoDecrypt(FDecryptor);
                     }
                     finally
@@ -161,7 +161,7 @@ namespace SBASCommon
                 
                 Index = Field.GetParamIndexByName("smime-type");
                 if (Index < 0)
-                    DoError(10003, "No SMIME type specified", true, TSBASDispositionModifier.dmError);
+                    DoError(SBASConstants.__Global.SB_AS_ERROR_NO_SMIME_TYPE, "No SMIME type specified", true, TSBASDispositionModifier.dmError);
                 
                 ContentDisposition = Field.GetParamValue(Index);
                 if (!SBUtils.__Global.SameText(ContentDisposition, "enveloped-data"))
@@ -180,12 +180,12 @@ namespace SBASCommon
                         if (SBUtils.__Global.SameText(TransferEncodingValue, "base64"))
                             FEncoding = TSBASEncryptionTransferEncoding.dteBase64;
                         else
-                            DoError(10006, string.Format("'{0}' is invalid or not supported transfer encoding for encrypted data", TransferEncodingValue), true, TSBASDispositionModifier.dmError);
+                            DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_ENCRYPTION_TRANSFER_ENCODING, string.Format("'{0}' is invalid or not supported transfer encoding for encrypted data", TransferEncodingValue), true, TSBASDispositionModifier.dmError);
                 }
                 else
                 {
                     FEncoding = TSBASEncryptionTransferEncoding.dteBinary;
-                    DoError(10005, "No transfer encoding specified for encrypted message", false, TSBASDispositionModifier.dmWarning);
+                    DoError(SBASConstants.__Global.SB_AS_ERROR_NO_ENCRYPTION_TRANSFER_ENCODING, "No transfer encoding specified for encrypted message", false, TSBASDispositionModifier.dmWarning);
                 }
                 
                 Field = Header.GetField("Content-Disposition", 0);
@@ -193,10 +193,10 @@ namespace SBASCommon
                 {
                     ContentDisposition = Field.Value;
                     if ((!SBUtils.__Global.SameText(ContentDisposition, "inline")) && (!SBUtils.__Global.SameText(ContentDisposition, "attachment")))
-                        DoError(10008, string.Format("'{0}' is invalid or not supported disposition for encrypted data", ContentDisposition), true, TSBASDispositionModifier.dmError);
+                        DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_ENCRYPTION_DISPOSITION, string.Format("'{0}' is invalid or not supported disposition for encrypted data", ContentDisposition), true, TSBASDispositionModifier.dmError);
                 }
                 else
-                    DoError(10007, "No disposition specified for encrypted message", false, TSBASDispositionModifier.dmWarning);
+                    DoError(SBASConstants.__Global.SB_AS_ERROR_NO_ENCRYPTION_DISPOSITION, "No disposition specified for encrypted message", false, TSBASDispositionModifier.dmWarning);
             }
         }
         
@@ -263,13 +263,13 @@ namespace SBASCommon
             {
                 case 8199:
                 case 8194:
-                    throw new EElASSMIMEEncryptionError("No certificates for encryption specified", 9990, 0);
+                    throw new EElASSMIMEEncryptionError("No certificates for encryption specified", SBASConstants.__Global.SB_AS_ERROR_NO_ENCRYPTING_CERTIFICATES, 0);
                 case 8200:
-                    throw new EElASSMIMEEncryptionError(string.Format("Invalid encryption algorithm: {0} (0x{0:x4})", FAlgorithm), 9987, 0);
+                    throw new EElASSMIMEEncryptionError(string.Format("Invalid encryption algorithm: {0} (0x{0:x4})", FAlgorithm), SBASConstants.__Global.SB_AS_ERROR_INVALID_ENCRYPTION_ALGORITHM, 0);
                 case 8202:
-                    throw new EElASSMIMEEncryptionError(string.Format("Invalid key length: {0}. Value must be between 32 and 256 and should be multiple of 8", FBitsInKey), 9988, 0);
+                    throw new EElASSMIMEEncryptionError(string.Format("Invalid key length: {0}. Value must be between 32 and 256 and should be multiple of 8", FBitsInKey), SBASConstants.__Global.SB_AS_ERROR_INVALID_BITS_NUMBER, 0);
                 default:
-                    throw new EElASSMIMEEncryptionError("Internal error", 9984, 0);
+                    throw new EElASSMIMEEncryptionError("Internal error", SBASConstants.__Global.SB_AS_ERROR_INTERNAL, 0);
             }
         }
         
@@ -278,7 +278,7 @@ namespace SBASCommon
             if (FAlgorithm != Value)
             {
                 if ((Value < 28673) || (Value >= 28706))
-                    throw new EElASSMIMEEncryptionError(string.Format("Invalid encryption algorithm: {0} (0x{0:x4})", Value), 9987, 0);
+                    throw new EElASSMIMEEncryptionError(string.Format("Invalid encryption algorithm: {0} (0x{0:x4})", Value), SBASConstants.__Global.SB_AS_ERROR_INVALID_ENCRYPTION_ALGORITHM, 0);
                 FAlgorithm = Value;
             }
         }
@@ -288,7 +288,7 @@ namespace SBASCommon
             if (FBitsInKey != Value)
             {
                 if ((Value < 32) || (Value > 256) || (Value % 8 != 0))
-                    throw new EElASSMIMEEncryptionError(string.Format("Invalid key length: {0}. Value must be between 32 and 256 and should be multiple of 8", Value), 9988, 0);
+                    throw new EElASSMIMEEncryptionError(string.Format("Invalid key length: {0}. Value must be between 32 and 256 and should be multiple of 8", Value), SBASConstants.__Global.SB_AS_ERROR_INVALID_BITS_NUMBER, 0);
                 FBitsInKey = Value;
             }
         }
@@ -303,13 +303,13 @@ namespace SBASCommon
         {
             base.ValidateSettings(Data);
             if (FCertStorage == null)
-                throw new EElASSMIMEEncryptionError("No certificates for encryption specified", 9990, 0);
+                throw new EElASSMIMEEncryptionError("No certificates for encryption specified", SBASConstants.__Global.SB_AS_ERROR_NO_ENCRYPTING_CERTIFICATES, 0);
             if (FCertStorage.Count == 0)
-                throw new EElASSMIMEEncryptionError("No certificates for encryption specified", 9990, 0);
+                throw new EElASSMIMEEncryptionError("No certificates for encryption specified", SBASConstants.__Global.SB_AS_ERROR_NO_ENCRYPTING_CERTIFICATES, 0);
             if ((FAlgorithm < 28673) || (FAlgorithm >= 28706))
-                throw new EElASSMIMEEncryptionError(string.Format("Invalid encryption algorithm: {0} (0x{0:x4})", FAlgorithm), 9987, 0);
+                throw new EElASSMIMEEncryptionError(string.Format("Invalid encryption algorithm: {0} (0x{0:x4})", FAlgorithm), SBASConstants.__Global.SB_AS_ERROR_INVALID_ENCRYPTION_ALGORITHM, 0);
             if ((FBitsInKey < 32) || (FBitsInKey > 256) || (FBitsInKey % 8 != 0))
-                throw new EElASSMIMEEncryptionError(string.Format("Invalid key length: {0}. Value must be between 32 and 256 and should be multiple of 8", FBitsInKey), 9988, 0);
+                throw new EElASSMIMEEncryptionError(string.Format("Invalid key length: {0}. Value must be between 32 and 256 and should be multiple of 8", FBitsInKey), SBASConstants.__Global.SB_AS_ERROR_INVALID_BITS_NUMBER, 0);
         }
         
         public TElASSMIMEEncryption(TSBControlBase AOwner) : base(AOwner)

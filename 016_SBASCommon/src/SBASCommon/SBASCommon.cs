@@ -213,16 +213,16 @@ namespace SBASCommon
 				FCompressed = (2048 & Scopes) != 0;
 				Index = Field.GetParamIndexByName("protocol");
 				if (Index < 0)
-					DoError(10028, "No signature protocol specified for signed message", false, TSBASDispositionModifier.dmError);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_NO_SIGNATURE_PROTOCOL, "No signature protocol specified for signed message", false, TSBASDispositionModifier.dmError);
 				else
 				{
 					Val = Field.GetParamValue(Index);
 					if (!SBUtils.__Global.SameText(Val, "application/pkcs7-signature"))
-						DoError(10029, String.Format("'{0}' is not a valid signature protocol", Val), false, TSBASDispositionModifier.dmError);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_SIGNATURE_PROTOCOL, String.Format("'{0}' is not a valid signature protocol", Val), false, TSBASDispositionModifier.dmError);
 				}
 				Index = Field.GetParamIndexByName("micalg");
 				if (Index < 0)
-					DoError(10030, "No signature digest algorithm specified for signed message", false, TSBASDispositionModifier.dmError);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_NO_SIGNATURE_MICALG, "No signature digest algorithm specified for signed message", false, TSBASDispositionModifier.dmError);
 				else
 				{
 					Val = Field.GetParamValue(Index);
@@ -231,22 +231,22 @@ namespace SBASCommon
 					else if (SBUtils.__Global.SameText(Val, "md5"))
 						FDigestAlgorithm = TSBASSignatureDigestAlgorithm.sdaMD5;
 					else
-						DoError(10031, String.Format("'{0}' is not a valid signature digest algorithm", Val), false, TSBASDispositionModifier.dmError);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_SIGNATURE_MICALG, String.Format("'{0}' is not a valid signature digest algorithm", Val), false, TSBASDispositionModifier.dmError);
 				}
 				Index = Field.GetParamIndexByName("boundary");
 				if (Index < 0)
-					DoError(10032, "No boundary line specified for multipart message", true, TSBASDispositionModifier.dmError);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_NO_SIGNATURE_BOUNDARY, "No boundary line specified for multipart message", true, TSBASDispositionModifier.dmError);
 			}
 
 			if ((512 & Scopes) != 0)
 			{
 				Field = Header.GetField("Content-Type", 0);
 				if (Field == null)
-					DoError(10009, "No content type specified", true, TSBASDispositionModifier.dmError);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_NO_CONTENT_TYPE, "No content type specified", true, TSBASDispositionModifier.dmError);
 
 				Val = Field.Value;
 				if (!SBUtils.__Global.SameText(Val, "application/pkcs7-signature"))
-					DoError(10037, String.Format("'{0}' is not a valid content type", Val), true, TSBASDispositionModifier.dmError);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_CONTENT_TYPE, String.Format("'{0}' is not a valid content type", Val), true, TSBASDispositionModifier.dmError);
 
 				FEncoding = TSBASSignatureTransferEncoding.dteBinary;
 				Field = Header.GetField("Content-Transfer-Encoding", 0);
@@ -258,10 +258,10 @@ namespace SBASCommon
 					else if (SBUtils.__Global.SameText(Val, "base64"))
 						FEncoding = TSBASSignatureTransferEncoding.dteBase64;
 					else
-						DoError(10018, String.Format("'{0}' is invalid or not supported transfer encoding", Val), true, TSBASDispositionModifier.dmError);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_CONTENT_TRANSFER_ENCODING, String.Format("'{0}' is invalid or not supported transfer encoding", Val), true, TSBASDispositionModifier.dmError);
 				}
 				else
-					DoError(10017, "No content transfer encoding specified", false, TSBASDispositionModifier.dmError);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_NO_CONTENT_TRANSFER_ENCODING, "No content transfer encoding specified", false, TSBASDispositionModifier.dmError);
 			}
 		}
 
@@ -297,8 +297,8 @@ namespace SBASCommon
 		protected internal void RaisePKCS7Error(int Code)
 		{
 			if (Code == 8194 || Code == 8199)
-				throw new EElASSMIMESignatureError("No certificates for signing specified", 9991, 0);
-			throw new EElASSMIMESignatureError("Internal error", 9984, 0);
+				throw new EElASSMIMESignatureError("No certificates for signing specified", SBASConstants.__Global.SB_AS_ERROR_NO_SIGNING_CERTIFICATES, 0);
+			throw new EElASSMIMESignatureError("Internal error", SBASConstants.__Global.SB_AS_ERROR_INTERNAL, 0);
 		}
 
 		protected internal virtual void SetCertStorage(TElCustomCertStorage Value)
@@ -406,7 +406,7 @@ namespace SBASCommon
 						else if (Verifier.HashAlgorithm == (int)0x7102)
 							FDigestAlgorithm = TSBASSignatureDigestAlgorithm.sdaMD5;
 						else
-							DoError(10046, String.Format("Invalid signature digest algorithm: {0} (0x{0:x4})", Verifier.HashAlgorithm), false, TSBASDispositionModifier.dmError);
+							DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_SIGNATURE_DIGEST_ALGORITHM, String.Format("Invalid signature digest algorithm: {0} (0x{0:x4})", Verifier.HashAlgorithm), false, TSBASDispositionModifier.dmError);
 						FTime = Verifier.SigningTime;
 						if (Result != 0)
 						{
@@ -442,10 +442,10 @@ namespace SBASCommon
 		protected internal override void ValidateSettings(System.IO.Stream Data)
 		{
 			if (FCertStorage == null)
-				throw new EElASSMIMESignatureError("No certificates for signing specified", 9991, 0);
+				throw new EElASSMIMESignatureError("No certificates for signing specified", SBASConstants.__Global.SB_AS_ERROR_NO_SIGNING_CERTIFICATES, 0);
 
 			if (FCertStorage.Count == 0)
-				throw new EElASSMIMESignatureError("No certificates for signing specified", 9991, 0);
+				throw new EElASSMIMESignatureError("No certificates for signing specified", SBASConstants.__Global.SB_AS_ERROR_NO_SIGNING_CERTIFICATES, 0);
 
 			if (FTime.ToOADate() == 0)
 				FTime = DateTime.Now;

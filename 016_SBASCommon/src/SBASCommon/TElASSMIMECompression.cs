@@ -148,7 +148,7 @@ namespace SBASCommon
 						return;
 
 					if (e != 0)
-						DoError(10048, string.Format("Message decompression failed with error code: 0x{0:x4}", new object[]  {e}), true, TSBASDispositionModifier.dmError);
+						DoError(SBASConstants.__Global.SB_AS_ERROR_DECOMPRESSION_FAILED, string.Format("Message decompression failed with error code: 0x{0:x4}", new object[]  {e}), true, TSBASDispositionModifier.dmError);
 				}
 				finally
 				{
@@ -178,12 +178,12 @@ namespace SBASCommon
 				int p;
 				p = f.GetParamIndexByName("smime-type");
 				if (p < 0)
-					DoError(10003, "No SMIME type specified", true, TSBASDispositionModifier.dmError);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_NO_SMIME_TYPE, "No SMIME type specified", true, TSBASDispositionModifier.dmError);
 
 				string s;
 				s = f.GetParamValue(p);
 				if (!SBUtils.__Global.SameText(s, "compressed-data"))
-					DoError(10004, 
+					DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_SMIME_TYPE, 
 						string.Format("'{0}' is invalid or not supported SMIME type", new object[] {s}), true, TSBASDispositionModifier.dmError);
 
 				FEnabled = true;
@@ -197,13 +197,13 @@ namespace SBASCommon
 					else if (SBUtils.__Global.SameText(s, "base64"))
 						FEncoding = TSBASCompressionTransferEncoding.dteBase64;
 					else
-						DoError(10006, 
+						DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_ENCRYPTION_TRANSFER_ENCODING, 
 							string.Format("'{0}' is invalid or not supported transfer encoding for compressed data", new object[] {s}), true, TSBASDispositionModifier.dmError);
 				}
 				else
 				{
 					FEncoding = TSBASCompressionTransferEncoding.dteBinary;
-					DoError(10051, "No transfer encoding specified for compressed message", false, TSBASDispositionModifier.dmWarning);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_NO_COMPRESSION_TRANSFER_ENCODING, "No transfer encoding specified for compressed message", false, TSBASDispositionModifier.dmWarning);
 				}
 
 				// check that disposition is valid
@@ -211,11 +211,11 @@ namespace SBASCommon
 				{
 					s = f.Value;
 					if (!SBUtils.__Global.SameText(s, "inline") && !SBUtils.__Global.SameText(s, "attachment"))
-						DoError(10050, 
+						DoError(SBASConstants.__Global.SB_AS_ERROR_INVALID_COMPRESSION_DISPOSITION, 
 							string.Format("'{0}' is invalid or not supported disposition for compressed data", new object[] {s}), true, TSBASDispositionModifier.dmError);
 				}
 				else
-					DoError(10049, "No disposition specified for compressed message", false, TSBASDispositionModifier.dmWarning);
+					DoError(SBASConstants.__Global.SB_AS_ERROR_NO_COMPRESSION_DISPOSITION, "No disposition specified for compressed message", false, TSBASDispositionModifier.dmWarning);
 			}
 		}
 
@@ -229,7 +229,7 @@ namespace SBASCommon
 			if (AValue != FLevel)
 			{
 				if ((AValue < 1) || (AValue > 9))
-					throw new EElASCompressionError("Compression level must be between 1 (lowest) and 9 (highest)", 10047, 0);
+					throw new EElASCompressionError("Compression level must be between 1 (lowest) and 9 (highest)", SBASConstants.__Global.SB_AS_ERROR_INVALID_COMPRESSION_LEVEL, 0);
 
 				FLevel = AValue;
 			}
