@@ -297,13 +297,13 @@ namespace nsoftware.core
 			{	
 					ibr30eb userobj=((ibr30eb)userList.d(i));
 					tmpbuf.k("<User " + "Name='");
-					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.h()));					
+					tmpbuf.g(userobj.h());					
 					tmpbuf.k("'  " +  "LoginName='");					
-					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.g()));					
+					tmpbuf.g(userobj.g());					
 					tmpbuf.k("'  " +  "Email='");					
-					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.i()));					
+					tmpbuf.g(userobj.i());					
 					tmpbuf.k("'  " +  "Notes='");					
-					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.c()));					
+					tmpbuf.g(userobj.c());					
 					tmpbuf.k("'" +"/>");
 			}
 			tmpbuf.k("</Users>");
@@ -329,13 +329,13 @@ namespace nsoftware.core
 			{	
 					ibr30eb userobj=((ibr30eb)userList.d(i));
 					tmpbuf.k("<User " + "Name='");
-					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.h()));					
+					tmpbuf.g(userobj.h());					
 					tmpbuf.k("'  " +  "LoginName='");					
-					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.g()));					
+					tmpbuf.g(userobj.g());					
 					tmpbuf.k("'  " +  "Email='");					
-					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.i()));					
+					tmpbuf.g(userobj.i());					
 					tmpbuf.k("'  " +  "Notes='");					
-					tmpbuf.k(System.Security.SecurityElement.Escape(userobj.c()));					
+					tmpbuf.g(userobj.c());					
 					tmpbuf.k("'" +"/>");
 			}
 			tmpbuf.k("</Users>");
