@@ -105,8 +105,8 @@ namespace Tests
 			Assert.Equal("Customer:", One<IReadOnlyText>(form, "Type", "ReadOnlyText").Text);
 			var command = One<IEditableText>(java, "Type", "text");
 			Assert.Equal("status", command.Text);
-			command.Text = "restart";
-			Assert.Equal("restart", command.Text);
+			command.Text = "Restart. Then stop\nthe queue.";
+			Assert.Equal("Restart. Then stop\nthe queue.", command.Text);
 			SampleDesktop.JavaWindow.Java.Children[0].Children.Single(c => c.Role == "text").States.Remove("editable");
 			Assert.Throws<AccessibilityException>(() => command.Text = "stop");
 		}

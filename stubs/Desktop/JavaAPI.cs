@@ -5,6 +5,7 @@
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text;
 using BelveNex.Stubs.Desktop;
 
 namespace BelveNex.Accessibility.Java
@@ -18,11 +19,10 @@ namespace BelveNex.Accessibility.Java
 			public int indexInParent, childrenCount, x, y, width, height;
 		}
 
-		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-		public struct AccessibleTextItemsInfo
+		[StructLayout(LayoutKind.Sequential)]
+		public struct AccessibleTextInfo
 		{
-			public char letter;
-			public string word, sentence;
+			public int charCount, caretIndex, indexAtPoint;
 		}
 
 		static readonly API api = new API();
@@ -162,15 +162,21 @@ namespace BelveNex.Accessibility.Java
 			return element.Children.SelectMany(c => new[] { c }.Concat(Descendants(c)));
 		}
 
-		/// <summary>The context's text, ending in a line break, as the bridge gives a sentence.</summary>
-		public static bool getAccessibleTextItems(int vmId, long context, ref AccessibleTextItemsInfo info, int index)
+		/// <summary>The context's character count; caret and point are not kept.</summary>
+		public static bool getAccessibleTextInfo(int vmId, long context, out AccessibleTextInfo info, int x, int y)
 		{
 			JavaElement element = Find(vmId, context);
-			if (element == null || element.Text == null)
+			info = new AccessibleTextInfo { charCount = element == null || element.Text == null ? 0 : element.Text.Length };
+			return element != null && element.Text != null;
+		}
+
+		/// <summary>The characters from start to end, both included, cut to fit len with its terminator.</summary>
+		public static bool getAccessibleTextRange(int vmId, long context, int start, int end, StringBuilder text, short len)
+		{
+			JavaElement element = Find(vmId, context);
+			if (element == null || element.Text == null || start < 0 || end >= element.Text.Length || start > end)
 				return false;
-			info.sentence = element.Text + "\n";
-			info.word = element.Text.Split(' ').FirstOrDefault();
-			info.letter = element.Text.Length > index ? element.Text[index] : '\0';
+			text.Append(element.Text, start, Math.Min(end - start + 1, len - 1));
 			return true;
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using BelveNex.Resources.Accessibility;
 
 namespace BelveNex.Accessibility.Java
@@ -17,10 +18,11 @@ namespace BelveNex.Accessibility.Java
         {
             get
             {
-                API.AccessibleTextItemsInfo info;
-                info = new API.AccessibleTextItemsInfo();
-                if (!API.getAccessibleTextItems(VmId, Context, ref info, 0)) throw new AccessibilityException("Error getting accessible text item information");
-                var text = info.sentence;
+                API.AccessibleTextInfo info;
+                if (!API.getAccessibleTextInfo(VmId, Context, out info, 0, 0)) throw new AccessibilityException("Error getting accessible text information");
+                var buffer = new StringBuilder(info.charCount + 1);
+                if (info.charCount > 0 && !API.getAccessibleTextRange(VmId, Context, 0, info.charCount - 1, buffer, (short)buffer.Capacity)) throw new AccessibilityException("Error getting accessible text");
+                var text = buffer.ToString();
                 if (!String.IsNullOrEmpty(text) && text.EndsWith("\n")) return text.Substring(0, text.Length - 1);
                 return text;
             }
