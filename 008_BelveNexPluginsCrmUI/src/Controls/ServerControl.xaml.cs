@@ -352,11 +352,11 @@ namespace BelveNex.Plugins.Crm.UI.Controls
             var items = new List<ItemConstruct>();
             if (Validate())
             {
-                ServerConstruct server = GetCrmServer();
                 CrmClient client = null;
 
                 try
                 {
+                    ServerConstruct server = GetCrmServer();
                     client = new DynamicsCrmClient(server);
                     client.Connect();
 
