@@ -305,6 +305,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
             // whether it is filled and a message to Editor.Validate, so only the first missing
             // field is reported.
             var provider = (Provider)this.cmbProvider.SelectedIndex;
+            int number;
 
             if (provider == Provider.Custom)
             {
@@ -320,8 +321,9 @@ namespace BelveNex.Plugins.Azure.UI.Controls
                     }
                 }
 
-                // Account name, access key and timeout are required for Azure. Only presence is
-                // checked, so the timeout text is not tested for being a number here.
+                // Account name, access key and timeout are required for Azure. In browser mode the
+                // configuration is built from the boxes, so the timeout and port must be numbers there;
+                // elsewhere they may be expressions, so only presence is checked.
                 if (!this.Editor.Validate(this.txtAccountName, !string.IsNullOrEmpty(this.txtAccountName.Text), R.ErrorAzureStorageMissingAccountName))
                 {
                     return false;
@@ -332,7 +334,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
                     return false;
                 }
 
-                if (!this.Editor.Validate(this.txtTimeout, !string.IsNullOrEmpty(this.txtTimeout.Text), R.ErrorMissingTimeout))
+                if (!this.Editor.Validate(this.txtTimeout, !string.IsNullOrEmpty(this.txtTimeout.Text) && (!this.BrowserMode || int.TryParse(this.txtTimeout.Text, out number)), R.ErrorMissingTimeout))
                 {
                     return false;
                 }
@@ -346,7 +348,7 @@ namespace BelveNex.Plugins.Azure.UI.Controls
                         return false;
                     }
 
-                    if (!this.Editor.Validate(this.txtProxyPort, !string.IsNullOrEmpty(this.txtProxyPort.Text), R.ErrorMissingProxyPort))
+                    if (!this.Editor.Validate(this.txtProxyPort, !string.IsNullOrEmpty(this.txtProxyPort.Text) && (!this.BrowserMode || int.TryParse(this.txtProxyPort.Text, out number)), R.ErrorMissingProxyPort))
                     {
                         return false;
                     }
