@@ -139,10 +139,17 @@ namespace BelveNex.Plugins.Multimedia.UI.Activities.Multimedia
             expGeneral.IsExpanded = true;
         }
 
+        // Only the action chosen last is tested and saved.
+        private void ClearActions()
+        {
+            open = close = play = stop = pause = resume = forward = backward = playTrack = false;
+        }
+
         private void OpenButton_Click(object sender, RoutedEventArgs e)
         {
             waitTrack.IsEnabled = false;
             cmbCDTrack.IsEnabled = false;
+            ClearActions();
             open = true;
         }
 
@@ -150,13 +157,13 @@ namespace BelveNex.Plugins.Multimedia.UI.Activities.Multimedia
         {
             cmbCDTrack.IsEnabled = false;
             waitTrack.IsEnabled = false;
-            open = false;
+            ClearActions();
             close = true;
         }
 
         private void TestButton_Click(object sender, RoutedEventArgs e)
         {
-           cdDrive = ((String)cmbCDDrive.SelectedValue).ToString() ?? "";
+           cdDrive = (String)cmbCDDrive.SelectedValue ?? "";
             CDClient.setDrive(cdDrive);
             int num;
             string cur;
@@ -226,6 +233,7 @@ namespace BelveNex.Plugins.Multimedia.UI.Activities.Multimedia
         {
             cmbCDTrack.IsEnabled = false;
             waitTrack.IsEnabled = true;
+            ClearActions();
             play = true;
         }
 
@@ -235,7 +243,7 @@ namespace BelveNex.Plugins.Multimedia.UI.Activities.Multimedia
         {
             cmbCDTrack.IsEnabled = false;
             waitTrack.IsEnabled = false;
-            play = false;
+            ClearActions();
             stop = true;
         }
 
@@ -243,7 +251,7 @@ namespace BelveNex.Plugins.Multimedia.UI.Activities.Multimedia
         {
             cmbCDTrack.IsEnabled = false;
             waitTrack.IsEnabled = false;
-            play = false;
+            ClearActions();
             pause = true;
         }
 
@@ -251,26 +259,28 @@ namespace BelveNex.Plugins.Multimedia.UI.Activities.Multimedia
         {
             cmbCDTrack.IsEnabled = false;
             waitTrack.IsEnabled = false;
-            pause = false;
+            ClearActions();
             resume = true;
         }
 
         private void ForwardButtonCD_Click(object sender, RoutedEventArgs e)
         {
             cmbCDTrack.IsEnabled = false;
+            ClearActions();
             forward = true;
         }
 
         private void BackwardButtonCD_Click(object sender, RoutedEventArgs e)
         {
             cmbCDTrack.IsEnabled = false;
-            forward = false;
+            ClearActions();
             backward = true;
         }
 
         private void PlayTrackButtonCD_Click(object sender, RoutedEventArgs e)
         {
             waitTrack.IsEnabled = true;
+            ClearActions();
             playTrack = true;
             cmbCDTrack.IsEnabled = true;
             ReloadServiceList();
