@@ -149,7 +149,7 @@ namespace nsoftware.core {
             query.k("<QueryText type='");
             query.k( (queryType == 0) ? "STRING" : "MSSQLFT");
             query.k("'>");
-            query.k( queryText );
+            query.g( queryText );
             query.k("</QueryText>");
             query.k("</Context>");
 

@@ -521,7 +521,7 @@ namespace nsoftware.core
 				}
 				builder.k("<Method ID=\"");
 				builder.d(index + 1);
-				builder.k("");
+				builder.k("\" Cmd=\"");
 				builder.k(method);
 				builder.k("\">");
 				if (!column.b())

@@ -473,7 +473,7 @@ internal class ibr30z : ibr30a9 {
 		}
 
 		output.k(">");
-		output.k(value.a());
+		output.g(value.a());
 		output.k("</my:");
 		output.k(name);
 		output.k(">");
@@ -493,7 +493,7 @@ internal class ibr30z : ibr30a9 {
 		output.k(" my:");
 		output.k(name);
 		output.k("=\"");
-		output.k(value.a());
+		output.g(value.a());
 		output.k("\"");
 	}
 	private int CountFields(string prefix) {
@@ -521,6 +521,7 @@ internal class ibr30z : ibr30a9 {
 			if (name.c(prefix)) {
 				value.j(field.a());
 				pendingFields.c(index);
+				break;
 			}
 		}
 	}
@@ -618,6 +619,7 @@ internal class ibr30z : ibr30a9 {
 				key.a(3);
 				name = key.a();
 				key.j(prefix);
+				key.k("SignatureSpot");
 				key.k(name);
 				AddUserField(key.a(), xml.c(attribute), (count > 1), (spot + 1));
 			}
@@ -633,12 +635,13 @@ internal class ibr30z : ibr30a9 {
 				key = new ibr30dr();
 		for (index = 0; index < count; index++) {
 			itemPath.j(path);
-			itemPath.k("[");
+			itemPath.k("/[");
 			itemPath.d(index + 1);
 			itemPath.k("]");
 			xml.n(itemPath.a());
 			key.j(prefix);
 			key.k("EawfAttachment");
+			key.k("AttachedFile");
 			AddUserField(key.a(), xml.n(), (count > 1), (index + 1));
 		}
 	}
