@@ -166,8 +166,11 @@ namespace BelveNex.Accessibility.Java
 		public static bool getAccessibleTextInfo(int vmId, long context, out AccessibleTextInfo info, int x, int y)
 		{
 			JavaElement element = Find(vmId, context);
-			info = new AccessibleTextInfo { charCount = element == null || element.Text == null ? 0 : element.Text.Length };
-			return element != null && element.Text != null;
+			info = new AccessibleTextInfo();
+			if (element == null || element.Text == null)
+				return false;
+			info.charCount = element.Text.Length;
+			return true;
 		}
 
 		/// <summary>The characters from start to end, both included, cut to fit len with its terminator.</summary>
